@@ -226,7 +226,7 @@ namespace galraLix
                 pic_tempvideo.Width = 320;
                 pic_tempvideo.Height = 216;
                 pic_tempvideo.Location = new System.Drawing.Point(formWidth / 2 + 44, formHeight / 2 - 188);
-                pic_tempvideo.Image = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + @"\web\img\other\" + "videobk.jpg");
+                pic_tempvideo.Image = new System.Drawing.Bitmap(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "web", "img", "other", "videobk.jpg"));
                 pic_tempvideo.Show();
                 pgb_tempVideo.Width = pic_tempvideo.Width;
                 pgb_tempVideo.Height = 10;
@@ -241,7 +241,7 @@ namespace galraLix
                 pic_myvideo.Width = 116;
                 pic_myvideo.Height = 74;
                 pic_myvideo.Location = new System.Drawing.Point(formWidth / 2 + 251, formHeight / 2 + 83);
-                pic_myvideo.Image = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + @"\web\img\other\" + "videobk.jpg");
+                pic_myvideo.Image = new System.Drawing.Bitmap(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "web", "img", "other", "videobk.jpg"));
                 pic_myvideo.Show();
                 pgb_myVideo.Width = pic_myvideo.Width;
                 pgb_myVideo.Height = 10;
@@ -311,7 +311,7 @@ namespace galraLix
                 pic_tempvideo.Width = 474;
                 pic_tempvideo.Height = 345;
                 pic_tempvideo.Location = new System.Drawing.Point(formWidth / 2 - 489, formHeight / 2 - 216);
-                pic_tempvideo.Image = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + @"\web\img\other\" + "videobk.jpg");
+                pic_tempvideo.Image = new System.Drawing.Bitmap(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "web", "img", "other", "videobk.jpg"));
                 pic_tempvideo.Show();
                 pgb_tempVideo.Width = pic_tempvideo.Width;
                 pgb_tempVideo.Height = 10;
@@ -322,7 +322,7 @@ namespace galraLix
                 pic_myvideo.Width = 474;
                 pic_myvideo.Height = 345;
                 pic_myvideo.Location = new System.Drawing.Point(formWidth / 2 + 7, formHeight / 2 - 216);
-                pic_myvideo.Image = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + @"\web\img\other\" + "videobk.jpg");
+                pic_myvideo.Image = new System.Drawing.Bitmap(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "web", "img", "other", "videobk.jpg"));
                 pic_myvideo.Show();
                 pgb_myVideo.Width = pic_myvideo.Width;
                 pgb_myVideo.Height = 10;
@@ -676,7 +676,7 @@ namespace galraLix
                 if (tempVideoIsOpen)
                 {
                     AnyChatCoreSDK.UserCameraControl(ParamStatic.nowSelectedUserMode.ServicesId, false);
-                    pic_tempvideo.Image = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + @"\web\img\other\" + "videobk.jpg");
+                    pic_tempvideo.Image = new System.Drawing.Bitmap(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "web", "img", "other", "videobk.jpg"));
                     tempVideoIsOpen = false;
                     web_main.Document.InvokeScript("settempvideosrc", new object[] { false });
                 }
@@ -703,7 +703,7 @@ namespace galraLix
                 if (myVideoIsOpen)
                 {
                     AnyChatCoreSDK.UserCameraControl(-1, false);
-                    pic_myvideo.Image = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + @"\web\img\other\" + "videobk.jpg");
+                    pic_myvideo.Image = new System.Drawing.Bitmap(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "web", "img", "other", "videobk.jpg"));
                     myVideoIsOpen = false;
                     web_main.Document.InvokeScript("setmyvideosrc", new object[] { false });
                 }
@@ -720,5 +720,198 @@ namespace galraLix
                 log.SetHospitalCallCenterServer("MyVideoSwitch                  本地视频开关，错误：" + ex.Message.ToString());
             }
         }
+
+        #region 呼叫
+        /// <summary>
+        /// 呼叫对方（经服务器转给对方）
+        /// </summary>
+        public void Call(int id)
+        {
+            try
+            {
+                UserInfo user = ParamStatic.GetUsersById(id);
+                if (user != null)
+                {
+                    ParamStatic.nowSelectedUserMode = user;
+                }
+                AnyChatHelp.AnyChatSDKTranBuff(0, (int)cmdtransbuffer.被呼叫,
+                    new ParamInfo(AnyChatTransBufferHelp.ParamEnum.sendFromId.ToString(), ParamStatic.m_userMode.ServicesId.ToString()),
+                    new ParamInfo(AnyChatTransBufferHelp.ParamEnum.sendToId.ToString(), id.ToString()));
+                web_main.Document.InvokeScript("callmessage", new object[] { "正在呼叫" + (user == null ? "" : user.Name) + "..." });
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("Call                   呼叫对方，错误：" + ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 呼叫已送达对方（多人选项消息，状态2）
+        /// </summary>
+        public void CallIssuccess(System.Collections.Generic.List<ParamInfo> list)
+        {
+            try
+            {
+                web_main.Document.InvokeScript("callmessage", new object[] { "已呼叫" + ParamStatic.nowSelectedUserMode.Name + "，等待对方接受视频通话..." });
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("CallIssuccess                  呼叫已送达，错误：" + ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 被呼叫：提示音，窗口前置，显示来电
+        /// </summary>
+        public void PassiveCall(System.Collections.Generic.List<ParamInfo> list)
+        {
+            try
+            {
+                int id = Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.sendFromId.ToString()).Value);
+                UserInfo user = ParamStatic.GetUsersById(id);
+                ParamStatic.nowSelectedUserMode = user;
+                ShowMessageMusic();
+                if (IsIconic(this.Handle))
+                {
+                    OpenIcon(this.Handle);
+                }
+                SetForegroundWindow(this.Handle);
+                web_main.Document.InvokeScript("passivecall", new object[] { user.Name, ParamStatic.GetUserGroupNameByGroupId(user.GroupId) });
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("PassiveCall                    被呼叫，错误：" + ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 答复呼叫（状态1同意，0拒绝）
+        /// </summary>
+        private void CallReply(int status)
+        {
+            AnyChatHelp.AnyChatSDKTranBuff(0, (int)cmdtransbuffer.呼叫反馈消息,
+                new ParamInfo(AnyChatTransBufferHelp.ParamEnum.sendFromId.ToString(), ParamStatic.nowSelectedUserMode.ServicesId.ToString()),
+                new ParamInfo(AnyChatTransBufferHelp.ParamEnum.sendToId.ToString(), ParamStatic.m_userMode.ServicesId.ToString()),
+                new ParamInfo(AnyChatTransBufferHelp.ParamEnum.状态.ToString(), status.ToString()));
+        }
+
+        /// <summary>
+        /// 同意视频
+        /// </summary>
+        public void AcceptCall()
+        {
+            try
+            {
+                CallReply(1);
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("AcceptCall                 同意视频，错误：" + ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 拒绝视频
+        /// </summary>
+        public void RejectCall()
+        {
+            try
+            {
+                CallReply(0);
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("RejectCall                 拒绝视频，错误：" + ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 重呼消息：对方拒绝（状态0）或无法接通，询问是否重新呼叫
+        /// </summary>
+        public void ReCall(System.Collections.Generic.List<ParamInfo> list)
+        {
+            try
+            {
+                string status = AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.状态.ToString()).Value;
+                web_main.Document.InvokeScript("recallmessage", new object[] { (status == "0" ? "对方拒绝了您的视频请求" : "对方不在线或无法接通") + "，是否重新呼叫？" });
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("ReCall                 重呼消息，错误：" + ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 重新呼叫
+        /// </summary>
+        public void CanCall()
+        {
+            Call(ParamStatic.nowSelectedUserMode.ServicesId);
+        }
+
+        /// <summary>
+        /// 不再呼叫，继续当前窗口操作
+        /// </summary>
+        public void ContinueToOperate()
+        {
+            try
+            {
+                web_main.Document.InvokeScript("callmessage", new object[] { "" });
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("ContinueToOperate                  继续当前操作，错误：" + ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 呼叫反馈消息：进入服务器分配的房间（进入后打开聊天界面）
+        /// </summary>
+        public void EnterRoom(int room)
+        {
+            try
+            {
+                AnyChatCoreSDK.EnterRoom(room, "", 0);
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("EnterRoom                  进入房间，错误：" + ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 消息提示音（子线程播放）
+        /// </summary>
+        public void ShowMessageMusic()
+        {
+            try
+            {
+                pt = new System.Threading.ParameterizedThreadStart(PlayMessageMusic);
+                ChildThread = new System.Threading.Thread(pt);
+                ChildThread.IsBackground = true;
+                ChildThread.Start(SHOWMSGMUSIC);
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("ShowMessageMusic                   消息提示音，错误：" + ex.Message.ToString());
+            }
+        }
+
+        private void PlayMessageMusic(object state)
+        {
+            try
+            {
+                msgMusic music = new msgMusic(System.Media.SystemSounds.Asterisk.Play);
+                if ((int)state == SHOWMSGMUSIC)
+                {
+                    music();
+                }
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("PlayMessageMusic                   播放提示音，错误：" + ex.Message.ToString());
+            }
+        }
+        #endregion
     }
 }

@@ -68,8 +68,8 @@ namespace galraLix
 
                 // Both windows get the same background image so neither shows a stale frame from
                 // before the swap.
-                this.pic_tempvideo.Image = new Bitmap(Application.StartupPath + @"\web\img\other\videobk.jpg");
-                this.pic_myvideo.Image = new Bitmap(Application.StartupPath + @"\web\img\other\videobk.jpg");
+                this.pic_tempvideo.Image = new Bitmap(Path.Combine(Application.StartupPath, "web", "img", "other", "videobk.jpg"));
+                this.pic_myvideo.Image = new Bitmap(Path.Combine(Application.StartupPath, "web", "img", "other", "videobk.jpg"));
 
                 this.pic_tempvideo.Show();
                 this.pic_myvideo.Show();
@@ -331,13 +331,13 @@ namespace galraLix
                         if (System.IO.Directory.Exists(Application.StartupPath + @"\web\img\temporary"))
                         {
                             Shell32.SHFILEINFO sHFILEINFO = new Shell32.SHFILEINFO();
-                            IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO).ToBitmap().Save(Application.StartupPath + @"\web\img\temporary\" + tranfile.Guid + ".png");
+                            IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO).ToBitmap().Save(Path.Combine(Application.StartupPath, "web", "img", "temporary", tranfile.Guid + ".png"));
                         }
                         else
                         {
                             System.IO.Directory.CreateDirectory(Application.StartupPath + @"\web\img\temporary");
                             Shell32.SHFILEINFO sHFILEINFO = new Shell32.SHFILEINFO();
-                            IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO).ToBitmap().Save(Application.StartupPath + @"\web\img\temporary\" + tranfile.Guid + ".png");
+                            IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO).ToBitmap().Save(Path.Combine(Application.StartupPath, "web", "img", "temporary", tranfile.Guid + ".png"));
                         }
                         //添加文件到列表中
                         web_main.Document.InvokeScript("tranfileadditem", new string[] { tranfile.Aspect.ToString(), tranfile.Guid, tranfile.Guid + ".png", tranfile.Name, "2", this.BytsToStrSize(tranfile.Size) });
@@ -401,18 +401,19 @@ namespace galraLix
                 if (System.IO.Directory.Exists(Application.StartupPath + @"\web\img\temporary"))
                 {
                     Shell32.SHFILEINFO sHFILEINFO = new Shell32.SHFILEINFO();
-                    IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO).ToBitmap().Save(Application.StartupPath + @"\web\img\temporary\" + tranfile.Guid + ".png");
+                    IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO).ToBitmap().Save(Path.Combine(Application.StartupPath, "web", "img", "temporary", tranfile.Guid + ".png"));
                 }
                 else
                 {
                     System.IO.Directory.CreateDirectory(Application.StartupPath + @"\web\img\temporary");
                     Shell32.SHFILEINFO sHFILEINFO = new Shell32.SHFILEINFO();
-                    IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO).ToBitmap().Save(Application.StartupPath + @"\web\img\temporary\" + tranfile.Guid + ".png");
+                    IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO).ToBitmap().Save(Path.Combine(Application.StartupPath, "web", "img", "temporary", tranfile.Guid + ".png"));
                 }
 
                 if (this.isWebLoadEnd && this.nowwebstatus == 4)
                 {
                     web_main.Document.InvokeScript("tranfileadditem", new string[] { tranfile.Aspect.ToString(), tranfile.Guid, tranfile.Guid + ".png", tranfile.Name, "2", this.BytsToStrSize(tranfile.Size) });
+                    this.TransFileAllOperatingCheck();
                 }
 
                 // On page state 5 the message indicator starts blinking to signal the offer.
@@ -693,6 +694,203 @@ namespace galraLix
                         break;
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// 文件传输进度：传输完成的移到已完成列表，并显示打开文件、打开文件夹
+        /// </summary>
+        private void timer_tranfile_Tick(object sender, EventArgs e)
+        {
+            try
+            {
+                bool running = false;
+                foreach (TranFileInfo tf in ParamStatic.tranfiles.ToArray())
+                {
+                    if (tf.TranFileStatus != 3)
+                    {
+                        continue;
+                    }
+                    int progress = 0;
+                    // 接收方在TransFile_CallBack给出文件路径（OldPath）后才算完成
+                    if (AnyChatCoreSDK.QueryTransTaskInfo(tf.Suserid, tf.Taskid, 1, ref progress, 4) != 0 || progress < 100 || (!tf.Aspect && tf.OldPath == null))
+                    {
+                        running = true;
+                        if (this.isWebLoadEnd && this.nowwebstatus == 4)
+                        {
+                            this.web_main.Document.InvokeScript("tranfileprogress", new object[] { tf.Guid, progress });
+                        }
+                        continue;
+                    }
+                    // 接收方另存为时FileName为选定的保存路径
+                    if (!tf.Aspect && tf.FileName != null && tf.FileName != tf.OldPath)
+                    {
+                        if (File.Exists(tf.FileName))
+                        {
+                            File.Delete(tf.FileName);
+                        }
+                        File.Move(tf.OldPath, tf.FileName);
+                        tf.NewPath = tf.FileName;
+                    }
+                    tf.TranFileStatus = 5;
+                    ParamStatic.tranfiles.Remove(tf);
+                    ParamStatic.tranfilesovers.Add(tf);
+                    if (this.isWebLoadEnd && this.nowwebstatus == 4)
+                    {
+                        this.web_main.Document.InvokeScript("tranfileover", new object[] { tf.Guid, tf.Aspect.ToString(), tf.Name, this.BytsToStrSize(tf.Size) });
+                    }
+                }
+                if (!running)
+                {
+                    this.timer_tranfile.Stop();
+                }
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("timer_tranfile_Tick                    文件传输进度，错误：" + ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 字节数转为显示的大小
+        /// </summary>
+        public string BytsToStrSize(int size)
+        {
+            if (size < 1024)
+            {
+                return size + "B";
+            }
+            if (size < 1024 * 1024)
+            {
+                return (size / 1024.0).ToString("0.##") + "KB";
+            }
+            if (size < 1024 * 1024 * 1024)
+            {
+                return (size / (1024.0 * 1024)).ToString("0.##") + "MB";
+            }
+            return (size / (1024.0 * 1024 * 1024)).ToString("0.##") + "GB";
+        }
+
+        /// <summary>
+        /// 有等待答复的文件时才显示一键操作
+        /// </summary>
+        public void TransFileAllOperatingCheck()
+        {
+            try
+            {
+                if (this.isWebLoadEnd && this.nowwebstatus == 4)
+                {
+                    this.web_main.Document.InvokeScript("divtranfileallvisible", new object[] { ParamStatic.tranfiles.Exists(tf => tf.TranFileStatus == 2) });
+                }
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("TransFileAllOperatingCheck                 一键操作显示，错误：" + ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 另存为：选择保存位置后接收
+        /// </summary>
+        public void Saveas(string guid)
+        {
+            try
+            {
+                TranFileInfo tf = ParamStatic.tranfiles.Find(t => t.Guid == guid);
+                this.saveFileDialog_transfile.FileName = tf.Name;
+                if (this.saveFileDialog_transfile.ShowDialog() == DialogResult.OK)
+                {
+                    tf.FileName = this.saveFileDialog_transfile.FileName;
+                    this.AcceptTheCall(guid);
+                }
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("Saveas                 另存为，错误：" + ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 等待答复的文件
+        /// </summary>
+        private TranFileInfo[] GetWaitingTranFiles()
+        {
+            return ParamStatic.tranfiles.FindAll(tf => tf.TranFileStatus == 2).ToArray();
+        }
+
+        /// <summary>
+        /// 一键接收
+        /// </summary>
+        public void TransFileAllAccepted()
+        {
+            foreach (TranFileInfo tf in GetWaitingTranFiles())
+            {
+                this.AcceptTheCall(tf.Guid);
+            }
+        }
+
+        /// <summary>
+        /// 一键拒绝
+        /// </summary>
+        public void TransFileAllRefuse()
+        {
+            foreach (TranFileInfo tf in GetWaitingTranFiles())
+            {
+                this.CancelTranFile(tf.Guid);
+            }
+        }
+
+        /// <summary>
+        /// 一键另存为：选择文件夹后全部接收到该文件夹
+        /// </summary>
+        public void TransFileAllSaveas()
+        {
+            try
+            {
+                if (this.folderBrowserDialog_transfileall.ShowDialog() == DialogResult.OK)
+                {
+                    foreach (TranFileInfo tf in GetWaitingTranFiles())
+                    {
+                        tf.FileName = Path.Combine(this.folderBrowserDialog_transfileall.SelectedPath, tf.Name);
+                        this.AcceptTheCall(tf.Guid);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("TransFileAllSaveas                 一键另存为，错误：" + ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 打开接收完成的文件
+        /// </summary>
+        public void TransFileOverOperatingOpenfile(string guid)
+        {
+            try
+            {
+                TranFileInfo tf = ParamStatic.tranfilesovers.Find(t => t.Guid == guid);
+                ShellExecute(this.Handle, "open", tf.NewPath, null, null, 1);
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("TransFileOverOperatingOpenfile                 打开文件，错误：" + ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 打开接收完成的文件所在的文件夹
+        /// </summary>
+        public void TransFileOverOperatingOpendir(string guid)
+        {
+            try
+            {
+                TranFileInfo tf = ParamStatic.tranfilesovers.Find(t => t.Guid == guid);
+                ShellExecute(this.Handle, "open", Path.GetDirectoryName(tf.NewPath), null, null, 1);
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("TransFileOverOperatingOpendir                  打开文件夹，错误：" + ex.Message.ToString());
             }
         }
     }

@@ -258,5 +258,293 @@ namespace galraLix
         }
         #endregion
         #endregion
+
+        #region 高级设置面板（打开、切换、拖动、关闭）
+        /// <summary>
+        /// 打开高级设置（本地设备页）
+        /// </summary>
+        public void UpdateEquipment()
+        {
+            try
+            {
+                pan_advancedSetting.Left = (this.ClientSize.Width - pan_advancedSetting.Width) / 2;
+                pan_advancedSetting.Top = (this.ClientSize.Height - pan_advancedSetting.Height) / 2;
+                tbc_advancedSettings.SelectedIndex = 0;
+                pan_advancedSetting.Show();
+                pan_advancedSetting.BringToFront();
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("UpdateEquipment                打开高级设置，错误：" + ex.Message.ToString());
+            }
+        }
+
+        private void pan_advancedSetting_VisibleChanged(object sender, EventArgs e)
+        {
+            if (pan_advancedSetting.Visible)
+            {
+                UpdateEquimentInit();
+                VideoParametersInit();
+            }
+        }
+
+        /// <summary>
+        /// 切换页：各页的初始化与高度
+        /// </summary>
+        private void tbc_advancedSettings_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                if (tbc_advancedSettings.SelectedIndex == 0)
+                {
+                    UpdateEquimentInit();
+                }
+                else if (tbc_advancedSettings.SelectedIndex == 1)
+                {
+                    VideoParametersInit();
+                }
+                else
+                {
+                    pan_advancedSetting.Height = 260;
+                }
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("tbc_advancedSettings_SelectedIndexChanged                  切换高级设置页，错误：" + ex.Message.ToString());
+            }
+        }
+
+        private void pan_advancedSetting_MouseDown(object sender, MouseEventArgs e)
+        {
+            downPoint = e.Location;
+        }
+
+        private void pan_advancedSetting_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left)
+            {
+                pan_advancedSetting.Left += e.X - downPoint.X;
+                pan_advancedSetting.Top += e.Y - downPoint.Y;
+            }
+        }
+
+        private void btn_advancedSettingsClose_Click(object sender, EventArgs e)
+        {
+            pan_advancedSetting.Hide();
+        }
+
+        /// <summary>
+        /// 打开右侧在线帮助
+        /// </summary>
+        public void wwwanychatcn(string link)
+        {
+            try
+            {
+                ShellExecute(this.Handle, "open", link, null, null, 1);
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("wwwanychatcn                   打开在线帮助，错误：" + ex.Message.ToString());
+            }
+        }
+        #endregion
+
+        #region 会议
+        /// <summary>
+        /// 由指令参数生成会议
+        /// </summary>
+        private static ConferenceInfo GetConference(System.Collections.Generic.List<ParamInfo> list)
+        {
+            ConferenceInfo meeting = new ConferenceInfo();
+            meeting.Id = Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.MeetingId.ToString()).Value);
+            meeting.Name = AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.Name.ToString()).Value;
+            meeting.Theme = AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.Theme.ToString()).Value;
+            meeting.Type = Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.Type.ToString()).Value);
+            meeting.VideoCount = Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.VideoCount.ToString()).Value);
+            meeting.SpeakMode = Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.SpeakMode.ToString()).Value);
+            meeting.StartTime = AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.StartTime.ToString()).Value;
+            return meeting;
+        }
+
+        /// <summary>
+        /// 会议数据（登录指令2）
+        /// </summary>
+        public void MeetingData(System.Collections.Generic.List<ParamInfo> list)
+        {
+            try
+            {
+                ParamStatic.conferences.Add(GetConference(list));
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("MeetingData                    会议数据，错误：" + ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 数据发送完毕（多人选项消息，状态1）：刷新当前显示的列表
+        /// </summary>
+        public void DataFinish(System.Collections.Generic.List<ParamInfo> list)
+        {
+            try
+            {
+                if (nowwebstatus == 2 && isWebLoadEnd && webLeftShowStatus == 2)
+                {
+                    ShowMeetings();
+                }
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("DataFinish                 数据发送完毕，错误：" + ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 显示所有会议
+        /// </summary>
+        public void ShowMeetings()
+        {
+            try
+            {
+                webLeftShowStatus = 2;
+                this.web_main.Document.InvokeScript("clearmeetingitems");
+                foreach (ConferenceInfo meeting in ParamStatic.conferences)
+                {
+                    this.web_main.Document.InvokeScript("addmeetingitem", new object[] { meeting.Id, meeting.Name, meeting.Theme, meeting.Type, meeting.VideoCount, meeting.StartTime });
+                }
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("ShowMeetings                   显示会议，错误：" + ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 打开创建会议面板
+        /// </summary>
+        public void CreateMeetings()
+        {
+            try
+            {
+                pan_createmeetings.Left = (this.ClientSize.Width - pan_createmeetings.Width) / 2;
+                pan_createmeetings.Top = (this.ClientSize.Height - pan_createmeetings.Height) / 2;
+                pan_createmeetings.Show();
+                pan_createmeetings.BringToFront();
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("CreateMeetings                 创建会议，错误：" + ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 面板打开时重置表单和提示
+        /// </summary>
+        private void pan_createmeetings_VisibleChanged(object sender, EventArgs e)
+        {
+            if (pan_createmeetings.Visible)
+            {
+                cb_meetingtype.SelectedIndex = 0;
+                tb_createmeetingname.Text = "";
+                tb_createmeetingtheme.Text = "";
+                cb_createmeetingvideocount.Text = "";
+                cb_createmeetingspmode.SelectedIndex = 0;
+                tb_createmeetingpass.Text = "";
+                dateTimePicker_createmeetingstarttimg.Value = DateTime.Now;
+                lb_createmeetingnamemsg.Visible = false;
+                lb_createmeetingthememsg.Visible = false;
+                lb_videcountmessage.Visible = false;
+                lb_createmeetingsubmsg.Visible = false;
+            }
+        }
+
+        private void pan_createmeetings_MouseDown(object sender, MouseEventArgs e)
+        {
+            downPoint = e.Location;
+        }
+
+        private void pan_createmeetings_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left)
+            {
+                pan_createmeetings.Left += e.X - downPoint.X;
+                pan_createmeetings.Top += e.Y - downPoint.Y;
+            }
+        }
+
+        /// <summary>
+        /// 视频窗口数是否为正整数（空也算不合格）
+        /// </summary>
+        private bool IsVideoCountValid()
+        {
+            int count;
+            return int.TryParse(cb_createmeetingvideocount.Text, System.Globalization.NumberStyles.None, null, out count) && count > 0;
+        }
+
+        private void cb_createmeetingvideocount_TextChanged(object sender, EventArgs e)
+        {
+            lb_videcountmessage.Visible = cb_createmeetingvideocount.Text != "" && !IsVideoCountValid();
+        }
+
+        /// <summary>
+        /// 提交创建会议
+        /// </summary>
+        private void btn_createmeetingsub_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                lb_createmeetingnamemsg.Visible = tb_createmeetingname.Text.Trim() == "";
+                lb_createmeetingthememsg.Visible = tb_createmeetingtheme.Text.Trim() == "";
+                lb_videcountmessage.Visible = !IsVideoCountValid();
+                if (lb_createmeetingnamemsg.Visible || lb_createmeetingthememsg.Visible || lb_videcountmessage.Visible)
+                {
+                    return;
+                }
+                lb_createmeetingsubmsg.Visible = true;
+                ParamStatic.applicationmeetings.Add(tb_createmeetingname.Text);
+                AnyChatHelp.AnyChatSDKTranBuff(0, (int)cmdtransbuffer.创建预约会议消息,
+                    new ParamInfo(AnyChatTransBufferHelp.ParamEnum.UserID.ToString(), ParamStatic.m_userMode.ServicesId.ToString()),
+                    new ParamInfo(AnyChatTransBufferHelp.ParamEnum.Type.ToString(), cb_meetingtype.SelectedIndex.ToString()),
+                    new ParamInfo(AnyChatTransBufferHelp.ParamEnum.Name.ToString(), tb_createmeetingname.Text),
+                    new ParamInfo(AnyChatTransBufferHelp.ParamEnum.Theme.ToString(), tb_createmeetingtheme.Text),
+                    new ParamInfo(AnyChatTransBufferHelp.ParamEnum.VideoCount.ToString(), cb_createmeetingvideocount.Text),
+                    new ParamInfo(AnyChatTransBufferHelp.ParamEnum.SpeakMode.ToString(), cb_createmeetingspmode.SelectedIndex.ToString()),
+                    new ParamInfo(AnyChatTransBufferHelp.ParamEnum.Password.ToString(), tb_createmeetingpass.Text),
+                    new ParamInfo(AnyChatTransBufferHelp.ParamEnum.StartTime.ToString(), dateTimePicker_createmeetingstarttimg.Value.ToString("HH:mm:ss")));
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("btn_createmeetingsub_Click                 提交创建会议，错误：" + ex.Message.ToString());
+            }
+        }
+
+        private void btn_createmeetingclose_Click(object sender, EventArgs e)
+        {
+            pan_createmeetings.Hide();
+        }
+
+        /// <summary>
+        /// 创建会议成功（创建预约会议消息，状态1）
+        /// </summary>
+        public void ReplyCreateMeeting(System.Collections.Generic.List<ParamInfo> list)
+        {
+            try
+            {
+                ConferenceInfo meeting = GetConference(list);
+                ParamStatic.conferences.Add(meeting);
+                ParamStatic.applicationmeetings.Remove(meeting.Name);
+                pan_createmeetings.Hide();
+                this.web_main.Document.InvokeScript("mainmessage", new object[] { "会议“" + meeting.Name + "”创建成功。" });
+                if (webLeftShowStatus == 2)
+                {
+                    ShowMeetings();
+                }
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("ReplyCreateMeeting                 创建会议成功，错误：" + ex.Message.ToString());
+            }
+        }
+        #endregion
     }
 }

@@ -76,11 +76,11 @@ namespace galraLix
                     this.mainForm.ReceiveFiles(list);
                     break;
                 case (int)(cmdtransbuffer.文件传输进度反馈消息):
-                    // 状态 1 goes to FileTransRet and 2 to FileTransStart; any other state is
+                    // Type 1 goes to FileTransRet and 2 to FileTransStart; any other state is
                     // dropped.
-                    if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.状态)).ToString()).Value == (1.ToString()))
+                    if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.Type)).ToString()).Value == (1.ToString()))
                         this.mainForm.FileTransRet(list);
-                    else if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.状态)).ToString()).Value == (2.ToString()))
+                    else if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.Type)).ToString()).Value == (2.ToString()))
                         this.mainForm.FileTransStart(list);
                     break;
                 case (int)(cmdtransbuffer.创建预约会议消息):
