@@ -233,7 +233,12 @@ namespace galraLix.Tests
     {
         public static string Xdo(params string[] args)
         {
-            ProcessStartInfo psi = new ProcessStartInfo("xdotool", string.Join(" ", args.Select(a => "\"" + a + "\"")));
+            return Run("xdotool", string.Join(" ", args.Select(a => "\"" + a + "\"")));
+        }
+
+        static string Run(string file, string args)
+        {
+            ProcessStartInfo psi = new ProcessStartInfo(file, args);
             psi.UseShellExecute = false;
             psi.RedirectStandardOutput = true;
             psi.StandardOutputEncoding = Encoding.UTF8;
@@ -241,16 +246,20 @@ namespace galraLix.Tests
             {
                 string output = p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
-                return output.Trim();
+                return output.EndsWith("\n") ? output.Substring(0, output.Length - 1) : output;
             }
         }
 
         /// <summary>Visible windows by id with their names.</summary>
         public static List<KeyValuePair<string, string>> Windows()
         {
-            return Xdo("search", "--onlyvisible", "--name", "")
-                .Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries)
-                .Select(id => new KeyValuePair<string, string>(id, Xdo("getwindowname", id))).ToList();
+            while (true)
+            {
+                string[] ids = Xdo("search", "--onlyvisible", "--name", "").Split('\n');
+                string[] names = Xdo("search", "--onlyvisible", "--name", "", "getwindowname", "%@").Split('\n');
+                if (ids.Length == names.Length)
+                    return ids.Select((id, i) => new KeyValuePair<string, string>(id, names[i])).ToList();
+            }
         }
 
         public static string FindWindow(string name)
@@ -276,7 +285,7 @@ namespace galraLix.Tests
                 Thread.Sleep(200);
         }
 
-        public static void Click(string id, int x = 5, int y = 5)
+        public static void ClickAt(string id, int x, int y)
         {
             Xdo("mousemove", "--window", id, x.ToString(), y.ToString(), "click", "1");
             Thread.Sleep(300);
@@ -284,7 +293,7 @@ namespace galraLix.Tests
 
         public static void Click(string name)
         {
-            Click(WaitWindow(name));
+            ClickAt(WaitWindow(name), 5, 5);
         }
 
         /// <summary>Replaces the text of the focused field.</summary>
@@ -293,6 +302,15 @@ namespace galraLix.Tests
             Xdo("key", "ctrl+a");
             Xdo("type", "--delay", "20", text);
             Thread.Sleep(300);
+        }
+
+        /// <summary>The text of a field, copied as a user would (select all, copy) and read from the clipboard.</summary>
+        public static string Read(string id)
+        {
+            ClickAt(id, 5, 5);
+            Xdo("key", "ctrl+a", "ctrl+c");
+            Thread.Sleep(300);
+            return Run("xclip", "-o -selection clipboard");
         }
 
         /// <summary>Answers an open or save dialog with a path.</summary>
@@ -305,10 +323,46 @@ namespace galraLix.Tests
             WaitGone(title);
         }
 
+        /// <summary>The screen position of each visible window (xwininfo gives the true absolute corners).</summary>
+        public static Dictionary<string, int[]> Positions()
+        {
+            HashSet<string> visible = new HashSet<string>(Xdo("search", "--onlyvisible", "--name", "").Split('\n'));
+            Dictionary<string, int[]> at = new Dictionary<string, int[]>();
+            foreach (string line in Run("xwininfo", "-root -tree").Split('\n'))
+            {
+                string[] words = line.Trim().Split(' ');
+                if (!words[0].StartsWith("0x"))
+                    continue;
+                string id = Convert.ToInt64(words[0], 16).ToString();
+                string[] abs = words[words.Length - 1].Split('+');
+                if (visible.Contains(id) && abs.Length == 3)
+                    at[id] = new[] { int.Parse(abs[1]), int.Parse(abs[2]) };
+            }
+            return at;
+        }
+
         public static int[] Position(string id)
         {
-            string[] shell = Xdo("getwindowgeometry", "--shell", id).Split('\n');
-            return new[] { int.Parse(shell[1].Split('=')[1]), int.Parse(shell[2].Split('=')[1]) };
+            return Positions()[id];
+        }
+
+        /// <summary>Brings the top-level window that holds the named window above the others.</summary>
+        public static void Raise(string name)
+        {
+            string id = WaitWindow(name);
+            while (true)
+            {
+                string tree = Run("xwininfo", "-tree -id " + id);
+                string root = tree.Split(new[] { "Root window id: " }, StringSplitOptions.None)[1].Split(' ')[0];
+                string parent = tree.Split(new[] { "Parent window id: " }, StringSplitOptions.None)[1].Split(' ')[0];
+                if (parent == root)
+                {
+                    Xdo("windowraise", id);
+                    Thread.Sleep(300);
+                    return;
+                }
+                id = parent;
+            }
         }
 
         /// <summary>Drags from a point of a window by (dx, dy).</summary>
@@ -325,11 +379,10 @@ namespace galraLix.Tests
         /// <summary>The field to the right of a label, on the label's line.</summary>
         public static string RightOf(string label)
         {
-            int[] at = Position(WaitWindow(label));
-            return Windows().Where(w => w.Value != label)
-                .Select(w => new { w.Key, P = Position(w.Key) })
-                .Where(w => w.P[0] > at[0] && Math.Abs(w.P[1] - at[1]) < 10)
-                .OrderBy(w => w.P[0]).First().Key;
+            string id = WaitWindow(label);
+            Dictionary<string, int[]> at = Positions();
+            return at.Where(w => w.Key != id && w.Value[0] > at[id][0] && Math.Abs(w.Value[1] - at[id][1]) < 10)
+                .OrderBy(w => w.Value[0]).First().Key;
         }
     }
 }
