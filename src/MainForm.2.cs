@@ -886,10 +886,11 @@ namespace galraLix
         {
             try
             {
+                wparam = SHOWMSGMUSIC.ToString();
                 pt = new System.Threading.ParameterizedThreadStart(PlayMessageMusic);
                 ChildThread = new System.Threading.Thread(pt);
                 ChildThread.IsBackground = true;
-                ChildThread.Start(SHOWMSGMUSIC);
+                ChildThread.Start(wparam);
             }
             catch (Exception ex)
             {
@@ -902,7 +903,7 @@ namespace galraLix
             try
             {
                 msgMusic music = new msgMusic(System.Media.SystemSounds.Asterisk.Play);
-                if ((int)state == SHOWMSGMUSIC)
+                if (Convert.ToInt32(state) == SHOWMSGMUSIC)
                 {
                     music();
                 }

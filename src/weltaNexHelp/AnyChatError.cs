@@ -15,9 +15,9 @@ namespace weltaNexHelp
                 case 200: return "密码错误";
                 case 201: return "用户不存在";
                 case 202: return "该用户已经登录";
-                case 300: return "房间不存在或无法进入";
                 case 700: return "文件不存在或无法读取";
                 case 701: return "传输任务不存在";
+                case 800: return "设备不存在";
                 default: return "未知错误(" + code + ")";
             }
         }

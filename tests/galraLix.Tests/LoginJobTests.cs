@@ -36,6 +36,10 @@ namespace galraLix.Tests
                 a.Expect("SCRIPT clearuseritems()");
                 Assert.Equal(new[] { "1001" }, Users(a.Run("ShowOnlineUsers")));
                 Assert.DoesNotContain("错误", a.Log());
+
+                server.Dispose();
+                a.Expect("COMPLETE", "login.htm");
+                a.Expect("SCRIPT loginmessage(与服务器的连接已断开");
             }
         }
 
