@@ -267,11 +267,8 @@ namespace galraLix
         {
             try
             {
-                pan_advancedSetting.Left = (this.ClientSize.Width - pan_advancedSetting.Width) / 2;
-                pan_advancedSetting.Top = (this.ClientSize.Height - pan_advancedSetting.Height) / 2;
                 tbc_advancedSettings.SelectedIndex = 0;
-                pan_advancedSetting.Show();
-                pan_advancedSetting.BringToFront();
+                ShowPanel(pan_advancedSetting);
             }
             catch (Exception ex)
             {
@@ -321,10 +318,29 @@ namespace galraLix
 
         private void pan_advancedSetting_MouseMove(object sender, MouseEventArgs e)
         {
+            DragPanel(pan_advancedSetting, e);
+        }
+
+        /// <summary>
+        /// 在窗体中央显示面板
+        /// </summary>
+        private void ShowPanel(Panel panel)
+        {
+            panel.Left = (this.ClientSize.Width - panel.Width) / 2;
+            panel.Top = (this.ClientSize.Height - panel.Height) / 2;
+            panel.Show();
+            panel.BringToFront();
+        }
+
+        /// <summary>
+        /// 按住左键拖动面板（downPoint为按下时的位置）
+        /// </summary>
+        private void DragPanel(Panel panel, MouseEventArgs e)
+        {
             if (e.Button == MouseButtons.Left)
             {
-                pan_advancedSetting.Left += e.X - downPoint.X;
-                pan_advancedSetting.Top += e.Y - downPoint.Y;
+                panel.Left += e.X - downPoint.X;
+                panel.Top += e.Y - downPoint.Y;
             }
         }
 
@@ -426,10 +442,7 @@ namespace galraLix
         {
             try
             {
-                pan_createmeetings.Left = (this.ClientSize.Width - pan_createmeetings.Width) / 2;
-                pan_createmeetings.Top = (this.ClientSize.Height - pan_createmeetings.Height) / 2;
-                pan_createmeetings.Show();
-                pan_createmeetings.BringToFront();
+                ShowPanel(pan_createmeetings);
             }
             catch (Exception ex)
             {
@@ -465,11 +478,7 @@ namespace galraLix
 
         private void pan_createmeetings_MouseMove(object sender, MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
-            {
-                pan_createmeetings.Left += e.X - downPoint.X;
-                pan_createmeetings.Top += e.Y - downPoint.Y;
-            }
+            DragPanel(pan_createmeetings, e);
         }
 
         /// <summary>

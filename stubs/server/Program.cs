@@ -28,11 +28,12 @@
 //
 // | cmd                          | parameters                                   | sent by -> to                               | what the server does / client handler        |
 // |------------------------------|----------------------------------------------|---------------------------------------------|----------------------------------------------|
-// | 1 登录, 指令=1               | 指令=1 UserID Name GroupId ImgId Identity    | server -> client: at login, first the       | UserInfoLogin                                |
-// |                              | OnlineStatus=1                               | user's own data, then (after groups and     |                                              |
+// | 1 登录, 指令=4               | 指令=4 GroupId Name                          | server -> client at login, first, one per   | GroupData                                    |
+// |                              |                                              | group (the lists show users with their group)|                                             |
+// | 1 登录, 指令=1               | 指令=1 UserID Name GroupId ImgId Identity    | server -> client: at login, after the       | UserInfoLogin                                |
+// |                              | OnlineStatus=1                               | groups the user's own data, then (after the |                                              |
 // |                              |                                              | meetings) one per other online user; and to |                                              |
 // |                              |                                              | every other online user when someone logs in|                                              |
-// | 1 登录, 指令=4               | 指令=4 GroupId Name                          | server -> client at login, one per group    | GroupData                                    |
 // | 1 登录, 指令=2               | 指令=2 MeetingId Name Theme Type VideoCount  | server -> client at login, one per meeting; | MeetingData                                  |
 // |                              | SpeakMode StartTime                          | to the other online users when a meeting is |                                              |
 // |                              |                                              | created                                     |                                              |
@@ -277,9 +278,9 @@ namespace AnyChatServerStub
             Log("LOGIN " + u.Id + " " + u.Name);
             conn.Send(new Frame(FrameKind.LoginResult) { A = 0, To = u.Id });
 
-            SendCmd(conn, 1, UserParams(u));
             foreach (GroupRecord g in data.Groups)
                 SendCmd(conn, 1, Param(P.指令, "4"), Param(P.GroupId, g.Id), Param(P.Name, g.Name));
+            SendCmd(conn, 1, UserParams(u));
             foreach (MeetingRecord m in data.Meetings)
                 SendCmd(conn, 1, MeetingParams(m));
             foreach (Connection o in others)

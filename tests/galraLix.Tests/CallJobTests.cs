@@ -10,11 +10,9 @@ namespace galraLix.Tests
         public void CallRefuseCallAgainAcceptAndHangUp()
         {
             using (Server server = new Server())
-            using (Client a = Client.Start(server))
-            using (Client b = Client.Start(server))
+            using (Client a = Client.LoggedIn(server, "1001", "111"))
+            using (Client b = Client.LoggedIn(server, "1002", "222"))
             {
-                a.Login("1001", "111");
-                b.Login("1002", "222");
                 a.Send("Call 1002");
                 a.Expect("SCRIPT callmessage(已呼叫李四");
                 b.Expect("USER32 SetForegroundWindow");
@@ -46,11 +44,9 @@ namespace galraLix.Tests
         public void ChatInTheTextAndVideoScreens()
         {
             using (Server server = new Server())
-            using (Client a = Client.Start(server))
-            using (Client b = Client.Start(server))
+            using (Client a = Client.LoggedIn(server, "1001", "111"))
+            using (Client b = Client.LoggedIn(server, "1002", "222"))
             {
-                a.Login("1001", "111");
-                b.Login("1002", "222");
                 Client.InCall(a, b, "1002");
 
                 a.Send("SendTextMessage \"你好 world\"");

@@ -173,6 +173,22 @@ namespace galraLix.Tests
             return new Client(dir);
         }
 
+        /// <summary>A fresh copy of the program, logged in as the user.</summary>
+        public static Client LoggedIn(Server server, string number, string pwd)
+        {
+            Client c = Start(server);
+            try
+            {
+                c.Login(number, pwd);
+            }
+            catch
+            {
+                c.Dispose();
+                throw;
+            }
+            return c;
+        }
+
         /// <summary>The program started again in the same folder (its settings kept).</summary>
         public static Client Restart(Client old)
         {

@@ -16,11 +16,9 @@ namespace galraLix.Tests
         public void ListCreateDragAndClose()
         {
             using (Server server = new Server())
-            using (Client a = Client.Start(server))
-            using (Client b = Client.Start(server))
+            using (Client a = Client.LoggedIn(server, "1001", "111"))
+            using (Client b = Client.LoggedIn(server, "1003", "333"))
             {
-                a.Login("1001", "111");
-                b.Login("1003", "333");
                 Assert.Equal(new[] { "SCRIPT clearmeetingitems()", "SCRIPT addmeetingitem(1, 晨会, 每日交班, 0, 4, 08:30:00)" }, a.Run("ShowMeetings"));
 
                 a.Send("CreateMeetings");

@@ -28,11 +28,9 @@ namespace galraLix.Tests
         public void DevicesVideoParametersDragCloseAndHelp()
         {
             using (Server server = new Server())
-            using (Client a = Client.Start(server))
-            using (Client b = Client.Start(server))
+            using (Client a = Client.LoggedIn(server, "1001", "111"))
+            using (Client b = Client.LoggedIn(server, "1002", "222"))
             {
-                a.Login("1001", "111");
-                b.Login("1002", "222");
                 Client.InCall(a, b, "1002");
 
                 Open(a, false);
