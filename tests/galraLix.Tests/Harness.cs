@@ -329,14 +329,18 @@ namespace galraLix.Tests
             return Run("xclip", "-o -selection clipboard");
         }
 
-        /// <summary>Answers an open or save dialog with a path.</summary>
+        /// <summary>Answers an open or save dialog with a path, typed into its file name field.</summary>
         public static void AnswerFileDialog(string title, string path)
         {
             WaitWindow(title);
-            Thread.Sleep(500);
-            Type(path);
-            Xdo("key", "Return");
-            WaitGone(title);
+            for (int attempt = 0; attempt < 3 && FindWindow(title) != null; attempt++)
+            {
+                ClickAt(RightOf("File name:"), 5, 5);
+                Type(path);
+                Xdo("key", "Return");
+                for (int i = 0; i < 25 && FindWindow(title) != null; i++)
+                    Thread.Sleep(200);
+            }
         }
 
         /// <summary>The screen position of each visible window (xwininfo gives the true absolute corners).</summary>
