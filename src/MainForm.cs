@@ -230,8 +230,7 @@ namespace galraLix
                 AnyChatCoreSDK.SetVolumeChangeCallBack(SetVolumeChange_CallBack, 0);
                 AnyChatCoreSDK.SetTextMessageCallBack(SystemSetting.TextMessage_CallBack, 0);
                 ShowLoginPage();
-                XmlElement last = (XmlElement)doc.SelectSingleNode("settings/user");
-                if (last != null && last.GetAttribute("infocheck") == "true")
+                if (GetAutoLoginUser(doc) != null)
                 {
                     timer_autoLogin.Start();
                 }
@@ -343,13 +342,30 @@ namespace galraLix
         }
 
         /// <summary>
+        /// 程序设置文件（Settings.xml）
+        /// </summary>
+        private static string SettingsPath
+        {
+            get { return System.Windows.Forms.Application.StartupPath + "\\Settings.xml"; }
+        }
+
+        /// <summary>
+        /// 最近一次登录选择了自动登录时返回其登录信息，否则返回null
+        /// </summary>
+        private static XmlElement GetAutoLoginUser(XmlDocument doc)
+        {
+            XmlElement last = (XmlElement)doc.SelectSingleNode("settings/user");
+            return last != null && last.GetAttribute("infocheck") == "true" ? last : null;
+        }
+
+        /// <summary>
         /// 读取Settings.xml
         /// </summary>
         private XmlDocument LoadSettings()
         {
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
-            doc.Load(System.Windows.Forms.Application.StartupPath + "\\Settings.xml");
+            doc.Load(SettingsPath);
             return doc;
         }
 
@@ -381,7 +397,7 @@ namespace galraLix
                 XmlElement server = (XmlElement)doc.SelectSingleNode("settings/server");
                 server.SetAttribute("ip", ip);
                 server.SetAttribute("port", port);
-                doc.Save(System.Windows.Forms.Application.StartupPath + "\\Settings.xml");
+                doc.Save(SettingsPath);
                 web_main.Document.InvokeScript("loginmessage", new object[] { "服务器设置已保存。" });
             }
             catch (Exception ex)
@@ -412,7 +428,7 @@ namespace galraLix
                 user.SetAttribute("infocheck", infocheck);
                 // 最近一次登录的号码放在最前
                 doc.DocumentElement.InsertAfter(user, doc.SelectSingleNode("settings/server"));
-                doc.Save(System.Windows.Forms.Application.StartupPath + "\\Settings.xml");
+                doc.Save(SettingsPath);
 
                 AnyChatCoreSDK.Connect(ConfigurationInfoMode.Ip, Convert.ToInt32(ConfigurationInfoMode.Port));
                 AnyChatCoreSDK.Login(number, pwd, 0);
@@ -451,8 +467,8 @@ namespace galraLix
             {
                 timer_autoLogin.Stop();
                 intpartlogin++;
-                XmlElement last = (XmlElement)LoadSettings().SelectSingleNode("settings/user");
-                if (intpartlogin == 1 && nowwebstatus == 1 && last != null && last.GetAttribute("infocheck") == "true")
+                XmlElement last = GetAutoLoginUser(LoadSettings());
+                if (intpartlogin == 1 && nowwebstatus == 1 && last != null)
                 {
                     LoginSystem(last.GetAttribute("number"), last.GetAttribute("pwd"), last.GetAttribute("check"), last.GetAttribute("infocheck"));
                 }
