@@ -166,8 +166,9 @@ namespace galraLix.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(file, target);
             }
+            // the tracked settings, not the build folder's, which a run started there may have changed
             string settings = Path.Combine(dir, "Settings.xml");
-            XDocument doc = XDocument.Load(settings);
+            XDocument doc = XDocument.Load(Path.Combine(Paths.Root, "src", "Settings.xml"));
             doc.Root.Element("server").SetAttributeValue("port", server.Port);
             doc.Save(settings);
             return new Client(dir);
