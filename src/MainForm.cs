@@ -589,19 +589,28 @@ namespace galraLix
         }
 
         /// <summary>
+        /// 从指令参数读取用户信息（指令1用户上线，指令3好友）
+        /// </summary>
+        private static UserInfo GetUserInfo(List<ParamInfo> list)
+        {
+            UserInfo user = new UserInfo();
+            user.ServicesId = Convert.ToInt32(GetParamValue(list, AnyChatTransBufferHelp.ParamEnum.UserID));
+            user.Name = GetParamValue(list, AnyChatTransBufferHelp.ParamEnum.Name);
+            user.GroupId = Convert.ToInt32(GetParamValue(list, AnyChatTransBufferHelp.ParamEnum.GroupId));
+            user.ImgId = Convert.ToInt32(GetParamValue(list, AnyChatTransBufferHelp.ParamEnum.ImgId));
+            user.Identity = Convert.ToInt32(GetParamValue(list, AnyChatTransBufferHelp.ParamEnum.Identity));
+            user.OnlineStatus = Convert.ToInt32(GetParamValue(list, AnyChatTransBufferHelp.ParamEnum.OnlineStatus));
+            return user;
+        }
+
+        /// <summary>
         /// 用户上线（指令1）：自己的信息进入主界面，其他用户加入在线列表
         /// </summary>
         public void UserInfoLogin(List<ParamInfo> list)
         {
             try
             {
-                UserInfo user = new UserInfo();
-                user.ServicesId = Convert.ToInt32(GetParamValue(list, AnyChatTransBufferHelp.ParamEnum.UserID));
-                user.Name = GetParamValue(list, AnyChatTransBufferHelp.ParamEnum.Name);
-                user.GroupId = Convert.ToInt32(GetParamValue(list, AnyChatTransBufferHelp.ParamEnum.GroupId));
-                user.ImgId = Convert.ToInt32(GetParamValue(list, AnyChatTransBufferHelp.ParamEnum.ImgId));
-                user.Identity = Convert.ToInt32(GetParamValue(list, AnyChatTransBufferHelp.ParamEnum.Identity));
-                user.OnlineStatus = Convert.ToInt32(GetParamValue(list, AnyChatTransBufferHelp.ParamEnum.OnlineStatus));
+                UserInfo user = GetUserInfo(list);
                 if (user.ServicesId == ParamStatic.m_userMode.ServicesId)
                 {
                     ParamStatic.m_userMode = user;
@@ -618,6 +627,23 @@ namespace galraLix
             catch (Exception ex)
             {
                 log.SetHospitalCallCenterServer("UserInfoLogin                  用户上线，错误：" + ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 好友数据（指令3）：加入我的好友（在线或离线）
+        /// </summary>
+        public void FriendData(List<ParamInfo> list)
+        {
+            try
+            {
+                UserInfo friend = GetUserInfo(list);
+                ParamStatic.friends.RemoveAll(u => u.ServicesId == friend.ServicesId);
+                ParamStatic.friends.Add(friend);
+            }
+            catch (Exception ex)
+            {
+                log.SetHospitalCallCenterServer("FriendData                 好友数据，错误：" + ex.Message.ToString());
             }
         }
 

@@ -34,14 +34,14 @@ namespace galraLix
             List<ParamInfo> list = AnyChatTransBufferHelp.ResolveCommand(cmd, str);
             switch (cmd)
             {
-                // For login, the 指令 value chooses the handler: 1 UserInfoLogin, 4 GroupData, 2
-                // MeetingData. Value 3 matches and does nothing. Values are compared as strings,
-                // so "01" matches none of them.
+                // For login, the 指令 value chooses the handler: 1 UserInfoLogin, 3 FriendData, 4
+                // GroupData, 2 MeetingData. Values are compared as strings, so "01" matches none
+                // of them.
                 case (int)(cmdtransbuffer.登录):
                     if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.指令)).ToString()).Value == (1.ToString()))
                         this.mainForm.UserInfoLogin(list);
                     else if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.指令)).ToString()).Value == (3.ToString()))
-                    { }
+                        this.mainForm.FriendData(list);
                     else if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.指令)).ToString()).Value == (4.ToString()))
                         this.mainForm.GroupData(list);
                     else if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.指令)).ToString()).Value == (2.ToString()))

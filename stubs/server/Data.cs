@@ -15,6 +15,7 @@ namespace AnyChatServerStub
         public string Group;
         public string Img;
         public string Identity;
+        public string[] Friends;    // the user ids of the user's friends
     }
 
     internal class GroupRecord
@@ -64,6 +65,7 @@ namespace AnyChatServerStub
                     Group = Attr(e, "group", "0"),
                     Img = Attr(e, "img", "0"),
                     Identity = Attr(e, "identity", "0"),
+                    Friends = Attr(e, "friends").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries),
                 };
                 if (u.Id <= 0)
                     throw new FormatException(path + ": user id must be positive (0 is the business server): " + u.Id);

@@ -34,6 +34,9 @@
 // |                              | OnlineStatus=1                               | groups the user's own data, then (after the |                                              |
 // |                              |                                              | meetings) one per other online user; and to |                                              |
 // |                              |                                              | every other online user when someone logs in|                                              |
+// | 1 登录, 指令=3               | 指令=3 UserID Name GroupId ImgId Identity    | server -> client at login, after the other  | FriendData                                   |
+// |                              | OnlineStatus (1 online, 0 offline)           | online users, one per friend of the user    |                                              |
+// |                              |                                              | (data.xml: user friends="id id ...")        |                                              |
 // | 1 登录, 指令=2               | 指令=2 MeetingId Name Theme Type VideoCount  | server -> client at login, one per meeting; | MeetingData                                  |
 // |                              | SpeakMode StartTime                          | to the other online users when a meeting is |                                              |
 // |                              |                                              | created                                     |                                              |
@@ -285,6 +288,8 @@ namespace AnyChatServerStub
                 SendCmd(conn, 1, MeetingParams(m));
             foreach (Connection o in others)
                 SendCmd(conn, 1, UserParams(o.User));
+            foreach (UserRecord friend in data.Users.Where(x => u.Friends.Contains(x.Id.ToString())))
+                SendCmd(conn, 1, UserParams(friend, "3", online.ContainsKey(friend.Id) ? "1" : "0"));
             SendCmd(conn, 11, Param(P.状态, "1"));
 
             foreach (Connection o in others)
@@ -489,13 +494,13 @@ namespace AnyChatServerStub
 
         // ---- helpers ----
 
-        private static ParamInfo[] UserParams(UserRecord u)
+        private static ParamInfo[] UserParams(UserRecord u, string order = "1", string status = "1")
         {
             return new[]
             {
-                Param(P.指令, "1"), Param(P.UserID, u.Id.ToString()), Param(P.Name, u.Name),
+                Param(P.指令, order), Param(P.UserID, u.Id.ToString()), Param(P.Name, u.Name),
                 Param(P.GroupId, u.Group), Param(P.ImgId, u.Img), Param(P.Identity, u.Identity),
-                Param(P.OnlineStatus, "1"),
+                Param(P.OnlineStatus, status),
             };
         }
 

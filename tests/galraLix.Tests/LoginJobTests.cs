@@ -11,6 +11,7 @@ namespace galraLix.Tests
         public void LoginListsSearchAndLogout()
         {
             using (Server server = new Server())
+            using (Client c = Client.LoggedIn(server, "1002", "222"))
             using (Client a = Client.Start(server))
             using (Client b = Client.Start(server))
             {
@@ -20,21 +21,25 @@ namespace galraLix.Tests
                 a.Send("LoginSystem 1999 111 false false");
                 a.Expect("SCRIPT loginmessage(", "用户不存在");
                 a.Login("1001", "111");
+                // friends: 1002 online, 1003 offline; 1002 has none
+                Assert.Equal(new[] { "SCRIPT adduseriteminfo(1002, 1, 李四, 内科, 1, 2)", "SCRIPT adduseriteminfo(1003, 2, 王五, 外科, 0, 3)" },
+                    a.Run("ShowMyFriends").Where(l => l.StartsWith("SCRIPT adduseriteminfo(")));
+                Assert.Empty(Users(c.Run("ShowMyFriends")));
 
                 b.Login("1003", "333");
                 a.Expect("SCRIPT adduseriteminfo(1003, 2, 王五, 外科, 1, 3)");
-                Assert.Equal(new[] { "1001", "1003" }, Users(a.Run("ShowOnlineUsers")));
+                Assert.Equal(new[] { "1001", "1002", "1003" }, Users(a.Run("ShowOnlineUsers")));
                 Assert.Equal(new[] { "1003" }, Users(a.Run("ShowGroupList 2")));
                 Assert.Equal(new[] { "1003" }, Users(a.Run("AllOnlinesSearch 王 0")));
-                Assert.Equal(new[] { "1001" }, Users(a.Run("ShowGroupList 1")));
+                Assert.Equal(new[] { "1001", "1002" }, Users(a.Run("ShowGroupList 1")));
                 Assert.Empty(Users(a.Run("AllOnlinesSearch 王 1")));
-                Assert.Equal(new[] { "1001" }, Users(a.Run("AllOnlinesSearch \"\" 1")));
+                Assert.Equal(new[] { "1001", "1002" }, Users(a.Run("AllOnlinesSearch \"\" 1")));
 
                 b.Send("closeButton");
                 Assert.True(b.WaitExit(20000));
                 server.Expect("LOGOUT 1003");
                 a.Expect("SCRIPT clearuseritems()");
-                Assert.Equal(new[] { "1001" }, Users(a.Run("ShowOnlineUsers")));
+                Assert.Equal(new[] { "1001", "1002" }, Users(a.Run("ShowOnlineUsers")));
                 Assert.DoesNotContain("错误", a.Log());
 
                 server.Dispose();
