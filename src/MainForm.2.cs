@@ -275,6 +275,23 @@ namespace galraLix
                 trackBar_nsound.Maximum = 100;
                 trackBar_nsound.Value = val;
 
+                // 显示在视频界面时收到、尚未显示的消息和文件
+                foreach (MessageInfo thismeg in ParamStatic.messages)
+                {
+                    if (!thismeg.IsShow)
+                    {
+                        thismeg.IsShow = true;
+                        web_main.Document.InvokeScript("sendtextmessage", new object[] { thismeg.Name, thismeg.GroupName, thismeg.ShowTime, thismeg.Message, thismeg.UserId == ParamStatic.m_userMode.ServicesId });
+                        web_main.Document.GetElementById("div_messageLog").ScrollTop = web_main.Document.GetElementById("div_messageLog").ScrollRectangle.Height;
+                    }
+                }
+                if (ParamStatic.tranfiles.Count > 0)
+                {
+                    web_main.Document.InvokeScript("divtranfilevisible", new object[] { true });
+                    TransFileUpdateUI();
+                    TransFileAllOperatingCheck();
+                }
+
             }
             catch (Exception ex)
             {

@@ -280,7 +280,7 @@ namespace galraLix
             // matches the collection's order.
             foreach (TranFileInfo tfi in ParamStatic.tranfiles)
             {
-                web_main.Document.InvokeScript("tranfileadditem", new string[] { tfi.Aspect.ToString(), tfi.Guid, tfi.Guid + ".png", tfi.Name, "2", tfi.Size.ToString() });
+                web_main.Document.InvokeScript("tranfileadditem", new string[] { tfi.Aspect.ToString(), tfi.Guid, tfi.Guid + ".png", tfi.Name, "2", this.BytsToStrSize(tfi.Size) });
             }
         }
 

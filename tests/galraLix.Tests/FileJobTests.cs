@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using Xunit;
 
 namespace galraLix.Tests
@@ -22,7 +23,7 @@ namespace galraLix.Tests
         {
             string dir = Paths.NewTempDir();
             Random random = new Random(1);
-            string[] files = new string[6];
+            string[] files = new string[7];
             for (int i = 0; i < files.Length; i++)
             {
                 byte[] data = new byte[i == 0 ? 300000 : 20000 + i];
@@ -72,6 +73,24 @@ namespace galraLix.Tests
                 b.Expect("SHELL32 ShellExecute open " + received);
                 b.Send("TransFileOverOperatingOpendir " + g0);
                 b.Expect("SHELL32 ShellExecute open " + Path.GetDirectoryName(received));
+
+                // a message and an offer that arrive on the video screen wait for the text screen, shown once
+                b.Run("VideoUI");
+                a.Send("SendTextMessage \"message one\"");
+                a.Send("TranFile");
+                Desktop.AnswerFileDialog("Open", files[6]);
+                string g6 = a.Expect("SCRIPT tranfileadditem(True, ", "f6.bin").Split(',')[1].Trim();
+                for (int i = 0; i < 100 && !File.Exists(Path.Combine(b.Dir, "web", "img", "temporary", g6 + ".png")); i++)
+                    Thread.Sleep(100);
+                var back = b.Run("TextUI");
+                Assert.Single(back, l => l.StartsWith("SCRIPT sendtextmessage(张三, 内科, ") && l.EndsWith("message one</div>, False)"));
+                Assert.Single(back, l => l.StartsWith("SCRIPT tranfileadditem(False, " + g6 + ", " + g6 + ".png, f6.bin, 2, 19.54KB)"));
+                Assert.Contains("SCRIPT divtranfileallvisible(True)", back);
+                b.Send("AcceptTheCall " + g6);
+                b.Expect("SCRIPT tranfileover(" + g6 + ", False, f6.bin, ");
+                Assert.Equal(File.ReadAllBytes(files[6]), File.ReadAllBytes(Path.Combine(b.Dir, "RecvFiles", "f6.bin")));
+                b.Run("VideoUI");
+                Assert.DoesNotContain(b.Run("TextUI"), l => l.StartsWith("SCRIPT sendtextmessage(") || l.StartsWith("SCRIPT tranfileadditem("));
                 Assert.DoesNotContain("错误", a.Log() + b.Log());
             }
         }
