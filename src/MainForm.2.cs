@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
+using System.Net;
 using System.Resources;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using weltaNexHelp;
 using ANYCHATAPI;
@@ -428,7 +430,7 @@ namespace galraLix
             {
                 if (msg != "")
                 {
-                    string msgstr = "<div style='font-family:" + strfontfamily + ";font-size:" + strfontsize + ";color:" + strfontcolor + ";" + GetFontStyleString() + "'>" + msg + "</div>";
+                    string msgstr = "<div style='font-family:" + strfontfamily + ";font-size:" + strfontsize + ";color:" + strfontcolor + ";" + GetFontStyleString() + "'>" + msg.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;") + "</div>";
                     if (System.Text.Encoding.Default.GetBytes(msgstr).Length >= 1000)
                     {
                         web_main.Document.InvokeScript("systemmessage", new object[] { "发送消息内容超长，请分条发送。",  DateTime.Now.ToString("HH:mm:ss")});
@@ -507,10 +509,14 @@ namespace galraLix
                     timer_textMessage.Start();
                 }
                 MessageInfo thismeg = new MessageInfo();
-                thismeg.Name = ParamStatic.nowSelectedUserMode.Name;
-                thismeg.GroupName = ParamStatic.GetUserGroupNameByGroupId(ParamStatic.nowSelectedUserMode.GroupId);
+                UserInfo fromuser = ParamStatic.GetUsersById(fromuserId) ?? ParamStatic.nowSelectedUserMode;
+                thismeg.Name = fromuser.Name;
+                thismeg.GroupName = ParamStatic.GetUserGroupNameByGroupId(fromuser.GroupId);
                 thismeg.ShowTime = DateTime.Now.ToString("HH:mm:ss");
-                thismeg.Message = message;
+                // 对方的消息只保留发送方的样式，正文按纯文本重新编码后再交给页面
+                Match div = Regex.Match(message, @"^<div style='([\w\s#:;.,%-]*)'>(.*)</div>$", RegexOptions.Singleline);
+                string text = (div.Success ? WebUtility.HtmlDecode(div.Groups[2].Value) : message).Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
+                thismeg.Message = "<div style='" + div.Groups[1].Value + "'>" + text + "</div>";
                 thismeg.IsShow = false;
                 thismeg.UserId = fromuserId;
                 if (nowwebstatus == 4 && isWebLoadEnd)

@@ -331,13 +331,21 @@ namespace galraLix
                         if (System.IO.Directory.Exists(Application.StartupPath + @"\web\img\temporary"))
                         {
                             Shell32.SHFILEINFO sHFILEINFO = new Shell32.SHFILEINFO();
-                            IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO).ToBitmap().Save(Path.Combine(Application.StartupPath, "web", "img", "temporary", tranfile.Guid + ".png"));
+                            using (Icon icon = IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO))
+                            using (Bitmap bitmap = icon.ToBitmap())
+                            {
+                                bitmap.Save(Path.Combine(Application.StartupPath, "web", "img", "temporary", tranfile.Guid + ".png"));
+                            }
                         }
                         else
                         {
                             System.IO.Directory.CreateDirectory(Application.StartupPath + @"\web\img\temporary");
                             Shell32.SHFILEINFO sHFILEINFO = new Shell32.SHFILEINFO();
-                            IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO).ToBitmap().Save(Path.Combine(Application.StartupPath, "web", "img", "temporary", tranfile.Guid + ".png"));
+                            using (Icon icon = IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO))
+                            using (Bitmap bitmap = icon.ToBitmap())
+                            {
+                                bitmap.Save(Path.Combine(Application.StartupPath, "web", "img", "temporary", tranfile.Guid + ".png"));
+                            }
                         }
                         //添加文件到列表中
                         web_main.Document.InvokeScript("tranfileadditem", new string[] { tranfile.Aspect.ToString(), tranfile.Guid, tranfile.Guid + ".png", tranfile.Name, "2", this.BytsToStrSize(tranfile.Size) });
@@ -369,7 +377,7 @@ namespace galraLix
                 // and never added.
                 int sid = Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(os, (AnyChatTransBufferHelp.ParamEnum.UserID).ToString()).Value);
                 int tid = Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(os, (AnyChatTransBufferHelp.ParamEnum.UID).ToString()).Value);
-                string guid = AnyChatTransBufferHelp.GetParamInfoByParams(os, (AnyChatTransBufferHelp.ParamEnum.Guid).ToString()).Value;
+                string guid = Path.GetFileName(AnyChatTransBufferHelp.GetParamInfoByParams(os, (AnyChatTransBufferHelp.ParamEnum.Guid).ToString()).Value);
                 int size = Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(os, (AnyChatTransBufferHelp.ParamEnum.Taskid).ToString()).Value);
                 string name = AnyChatTransBufferHelp.GetParamInfoByParams(os, (AnyChatTransBufferHelp.ParamEnum.FileName).ToString()).Value;
 
@@ -401,13 +409,21 @@ namespace galraLix
                 if (System.IO.Directory.Exists(Application.StartupPath + @"\web\img\temporary"))
                 {
                     Shell32.SHFILEINFO sHFILEINFO = new Shell32.SHFILEINFO();
-                    IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO).ToBitmap().Save(Path.Combine(Application.StartupPath, "web", "img", "temporary", tranfile.Guid + ".png"));
+                    using (Icon icon = IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO))
+                    using (Bitmap bitmap = icon.ToBitmap())
+                    {
+                        bitmap.Save(Path.Combine(Application.StartupPath, "web", "img", "temporary", tranfile.Guid + ".png"));
+                    }
                 }
                 else
                 {
                     System.IO.Directory.CreateDirectory(Application.StartupPath + @"\web\img\temporary");
                     Shell32.SHFILEINFO sHFILEINFO = new Shell32.SHFILEINFO();
-                    IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO).ToBitmap().Save(Path.Combine(Application.StartupPath, "web", "img", "temporary", tranfile.Guid + ".png"));
+                    using (Icon icon = IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO))
+                    using (Bitmap bitmap = icon.ToBitmap())
+                    {
+                        bitmap.Save(Path.Combine(Application.StartupPath, "web", "img", "temporary", tranfile.Guid + ".png"));
+                    }
                 }
 
                 if (this.isWebLoadEnd && this.nowwebstatus == 4)
@@ -851,7 +867,7 @@ namespace galraLix
                 {
                     foreach (TranFileInfo tf in GetWaitingTranFiles())
                     {
-                        tf.FileName = Path.Combine(this.folderBrowserDialog_transfileall.SelectedPath, tf.Name);
+                        tf.FileName = Path.Combine(this.folderBrowserDialog_transfileall.SelectedPath, Path.GetFileName(tf.Name));
                         this.AcceptTheCall(tf.Guid);
                     }
                 }

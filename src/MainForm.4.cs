@@ -40,7 +40,7 @@ namespace galraLix
                 {
                     this.cb_videoCaptureDevice.Items.Add(Marshal.PtrToStringAnsi(ptr));
                 }
-                System.Text.StringBuilder _Str = new System.Text.StringBuilder(226);
+                System.Text.StringBuilder _Str = new System.Text.StringBuilder(256);
                 ANYCHATAPI.AnyChatCoreSDK.GetCurVideoCapture(_Str, 256);
                 // Preselects, by name, the capture device the SDK reports as current.
                 this.cb_videoCaptureDevice.Text = _Str.ToString();
@@ -69,7 +69,7 @@ namespace galraLix
                 {
                     this.cb_audioPlaybackDevice.Items.Add(Marshal.PtrToStringAnsi(ptr));
                 }
-                _Str = new System.Text.StringBuilder(128);
+                _Str = new System.Text.StringBuilder(256);
                 ANYCHATAPI.AnyChatCoreSDK.GetCurAudioPlayback(_Str, 256);
                 this.cb_audioPlaybackDevice.Text = _Str.ToString();
                 #endregion

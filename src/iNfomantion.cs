@@ -22,12 +22,12 @@ namespace galraLix
         }
         #region 透明通道回调（所有的指令发送都是通过AnyChatSDKTranBuff发送，在此实现接收）
         /// <summary>
-        /// buf is read as a null-terminated ANSI string, so len does not bound the read. The text
-        /// must use the same code page as Encoding.Default on the sending side.
+        /// buf is read as len bytes of ANSI text. The text must use the same code page as
+        /// Encoding.Default on the sending side.
         /// </summary>
         public void TransBuffer_CallBack(int userId, IntPtr buf, int len, int userValue)
         {
-            string str = Marshal.PtrToStringAnsi(buf);
+            string str = Marshal.PtrToStringAnsi(buf, len);
             // The text is parsed twice: first for the command number, then for the parameter list
             // of that command. A non-numeric command throws out of this callback.
             int cmd = Convert.ToInt32(AnyChatTransBufferHelp.ResolveCommand(str));

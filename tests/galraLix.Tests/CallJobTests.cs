@@ -55,6 +55,8 @@ namespace galraLix.Tests
                 b.Expect("SCRIPT InitFontInfo(微软雅黑, 12px, #000000, font-weight:bold;)");
                 b.Send("SendTextMessage hi");
                 a.Expect("SCRIPT sendtextmessage(李四, 内科, ", "font-weight:bold;'>hi</div>, False)");
+                b.Send("SendTextMessage \"1 < 2 & 3 > 2\"");
+                a.Expect("SCRIPT sendtextmessage(李四, 内科, ", "'>1 &lt; 2 &amp; 3 &gt; 2</div>, False)");
                 Assert.Empty(a.Run("SendTextMessage \"\""));
                 Assert.Contains(a.Run("SendTextMessage " + new string('x', 1000)), l => l.StartsWith("SCRIPT systemmessage(发送消息内容超长"));
 
