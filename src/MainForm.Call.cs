@@ -21,7 +21,7 @@ namespace galraLix
             try
             {
                 nowgroupid = id;
-                nowdivmainuistatus = 3;
+                nowdivmainuistatus = DivMainUIStatus.DIVMAINUI_GROUP;
                 if (ParamStatic.m_userMode.GroupId == id)
                 {
                     web_main.Document.InvokeScript("adduseriteminfo", new object[] { ParamStatic.m_userMode.ServicesId, ParamStatic.m_userMode.GroupId, ParamStatic.m_userMode.Name, ParamStatic.GetUserGroupNameByGroupId(ParamStatic.m_userMode.GroupId), ParamStatic.m_userMode.OnlineStatus, ParamStatic.m_userMode.ImgId });
@@ -70,7 +70,7 @@ namespace galraLix
                     if (str != "")
                     {
                         searchstr = str;
-                        nowdivmainuistatus = 4;
+                        nowdivmainuistatus = DivMainUIStatus.DIVMAINUI_ALLSEARCH;
                         if (ParamStatic.m_userMode.Name.ToLower().Contains(str.ToLower()))
                         {
                             web_main.Document.InvokeScript("adduseriteminfo", new object[] { ParamStatic.m_userMode.ServicesId, ParamStatic.m_userMode.GroupId, ParamStatic.m_userMode.Name, ParamStatic.GetUserGroupNameByGroupId(ParamStatic.m_userMode.GroupId), ParamStatic.m_userMode.OnlineStatus, ParamStatic.m_userMode.ImgId });
@@ -93,7 +93,7 @@ namespace galraLix
                     if (str != "")
                     {
                         searchstr = str;
-                        nowdivmainuistatus = 7;
+                        nowdivmainuistatus = DivMainUIStatus.DIVMAINUI_GROUPSEARCH;
                         if (ParamStatic.m_userMode.Name.ToLower().Contains(str.ToLower()) && ParamStatic.m_userMode.GroupId==nowgroupid)
                         {
                             web_main.Document.InvokeScript("adduseriteminfo", new object[] { ParamStatic.m_userMode.ServicesId, ParamStatic.m_userMode.GroupId, ParamStatic.m_userMode.Name, ParamStatic.GetUserGroupNameByGroupId(ParamStatic.m_userMode.GroupId), ParamStatic.m_userMode.OnlineStatus, ParamStatic.m_userMode.ImgId });
@@ -150,7 +150,7 @@ namespace galraLix
                                 break;
                             }
                         }
-                        NewMethod();
+                        OpenRemoteVideo();
                         bOpenedRemoteVideo = true;
                         break;
                     }
@@ -162,20 +162,20 @@ namespace galraLix
             }
         }
 
-        public void NewMethod()
+        public void OpenRemoteVideo()
         {
             try
             {
-                log.SetHospitalCallCenterServer("NewMethod                     正在打开远程视频...");
+                log.SetHospitalCallCenterServer("OpenRemoteVideo                     正在打开远程视频...");
                 AnyChatCoreSDK.SetVideoPos(ParamStatic.nowSelectedUserMode.ServicesId, pic_tempvideo.Handle, 0, 0, pic_tempvideo.Width, pic_tempvideo.Height);
                 AnyChatCoreSDK.UserCameraControl(ParamStatic.nowSelectedUserMode.ServicesId, true);
                 AnyChatCoreSDK.UserSpeakControl(ParamStatic.nowSelectedUserMode.ServicesId, true);
                 tempVideoIsOpen = true;
-                log.SetHospitalCallCenterServer("NewMethod                  发起请求远程视频");
+                log.SetHospitalCallCenterServer("OpenRemoteVideo                  发起请求远程视频");
             }
             catch (Exception ex)
             {
-                log.SetHospitalCallCenterServer("NewMethod                     打开远程视频，错误：" + ex.Message.ToString());
+                log.SetHospitalCallCenterServer("OpenRemoteVideo                     打开远程视频，错误：" + ex.Message.ToString());
             }
         }
         /// <summary>

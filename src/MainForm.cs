@@ -87,7 +87,7 @@ namespace galraLix
         /// <summary>
         /// 当前主窗口状态
         /// </summary>
-        private int nowdivmainuistatus = WinNativeAPI.DIVMAINUI_UNKNOW;
+        private int nowdivmainuistatus = DivMainUIStatus.DIVMAINUI_UNKNOW;
 
         /// <summary>
         /// 当前组号
@@ -614,7 +614,7 @@ namespace galraLix
                 if (user.ServicesId == ParamStatic.m_userMode.ServicesId)
                 {
                     ParamStatic.m_userMode = user;
-                    nowdivmainuistatus = WinNativeAPI.DIVMAINUI_UNKNOW;
+                    nowdivmainuistatus = DivMainUIStatus.DIVMAINUI_UNKNOW;
                     ShowMainPage();
                 }
                 else
@@ -709,7 +709,7 @@ namespace galraLix
         {
             try
             {
-                nowdivmainuistatus = WinNativeAPI.DIVMAINUI_ONLINEUSERS;
+                nowdivmainuistatus = DivMainUIStatus.DIVMAINUI_ONLINEUSERS;
                 web_main.Document.InvokeScript("adduseriteminfo", new object[] { ParamStatic.m_userMode.ServicesId, ParamStatic.m_userMode.GroupId, ParamStatic.m_userMode.Name, ParamStatic.GetUserGroupNameByGroupId(ParamStatic.m_userMode.GroupId), ParamStatic.m_userMode.OnlineStatus, ParamStatic.m_userMode.ImgId });
                 foreach (UserInfo thisUserInfo in ParamStatic.users)
                 {
@@ -732,15 +732,15 @@ namespace galraLix
                 return;
             }
             web_main.Document.InvokeScript("clearuseritems");
-            if (nowdivmainuistatus == WinNativeAPI.DIVMAINUI_GROUP)
+            if (nowdivmainuistatus == DivMainUIStatus.DIVMAINUI_GROUP)
             {
                 ShowGroupList(nowgroupid);
             }
-            else if (nowdivmainuistatus == WinNativeAPI.DIVMAINUI_ALLSEARCH)
+            else if (nowdivmainuistatus == DivMainUIStatus.DIVMAINUI_ALLSEARCH)
             {
                 AllOnlinesSearch(searchstr, 0);
             }
-            else if (nowdivmainuistatus == WinNativeAPI.DIVMAINUI_GROUPSEARCH)
+            else if (nowdivmainuistatus == DivMainUIStatus.DIVMAINUI_GROUPSEARCH)
             {
                 AllOnlinesSearch(searchstr, 1);
             }

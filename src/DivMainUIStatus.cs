@@ -3,7 +3,7 @@ namespace galraLix
     /// <summary>
     /// 主界面列表状态
     /// </summary>
-    public class WinNativeAPI
+    public class DivMainUIStatus
     {
         public const int DIVMAINUI_UNKNOW = 0;
         public const int DIVMAINUI_ONLINEUSERS = 1;
