@@ -37,62 +37,62 @@ namespace galraLix
                 // For login, the 指令 value chooses the handler: 1 UserInfoLogin, 3 FriendData, 4
                 // GroupData, 2 MeetingData. Values are compared as strings, so "01" matches none
                 // of them.
-                case (int)(cmdtransbuffer.登录):
-                    if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.指令)).ToString()).Value == (1.ToString()))
+                case (int)cmdtransbuffer.登录:
+                    if (AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.指令.ToString()).Value == "1")
                         this.mainForm.UserInfoLogin(list);
-                    else if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.指令)).ToString()).Value == (3.ToString()))
+                    else if (AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.指令.ToString()).Value == "3")
                         this.mainForm.FriendData(list);
-                    else if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.指令)).ToString()).Value == (4.ToString()))
+                    else if (AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.指令.ToString()).Value == "4")
                         this.mainForm.GroupData(list);
-                    else if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.指令)).ToString()).Value == (2.ToString()))
+                    else if (AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.指令.ToString()).Value == "2")
                         this.mainForm.MeetingData(list);
                     break;
                 // Logout acts only when 操作类型 is "0". 指令 1 then calls UserInfoLoginOut and 指令 3
                 // calls BusinessIsClose.
-                case (int)(cmdtransbuffer.退出):
-                    if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.指令)).ToString()).Value == (1.ToString()))
+                case (int)cmdtransbuffer.退出:
+                    if (AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.指令.ToString()).Value == "1")
                     {
-                        if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.操作类型)).ToString()).Value == "0")
+                        if (AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.操作类型.ToString()).Value == "0")
                             this.mainForm.UserInfoLoginOut(list);
                     }
-                    else if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.指令)).ToString()).Value == (3.ToString()))
+                    else if (AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.指令.ToString()).Value == "3")
                     {
-                        if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.操作类型)).ToString()).Value == "0")
+                        if (AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.操作类型.ToString()).Value == "0")
                             this.mainForm.BusinessIsClose();
                     }
                     break;
-                case (int)(cmdtransbuffer.重呼消息):
+                case (int)cmdtransbuffer.重呼消息:
                     this.mainForm.ReCall(list);
                     break;
-                case (int)(cmdtransbuffer.被呼叫):
+                case (int)cmdtransbuffer.被呼叫:
                     this.mainForm.PassiveCall(list);
                     break;
-                case (int)(cmdtransbuffer.呼叫反馈消息):
+                case (int)cmdtransbuffer.呼叫反馈消息:
                     // Convert.ToInt32 turns a null room number into 0 and throws on non-numeric
                     // text.
-                    this.mainForm.EnterRoom(Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.房间号)).ToString()).Value));
+                    this.mainForm.EnterRoom(Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.房间号.ToString()).Value));
                     break;
-                case (int)(cmdtransbuffer.发送文件消息):
+                case (int)cmdtransbuffer.发送文件消息:
                     this.mainForm.ReceiveFiles(list);
                     break;
-                case (int)(cmdtransbuffer.文件传输进度反馈消息):
+                case (int)cmdtransbuffer.文件传输进度反馈消息:
                     // Type 1 goes to FileTransRet and 2 to FileTransStart; any other state is
                     // dropped.
-                    if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.Type)).ToString()).Value == (1.ToString()))
+                    if (AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.Type.ToString()).Value == "1")
                         this.mainForm.FileTransRet(list);
-                    else if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.Type)).ToString()).Value == (2.ToString()))
+                    else if (AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.Type.ToString()).Value == "2")
                         this.mainForm.FileTransStart(list);
                     break;
-                case (int)(cmdtransbuffer.创建预约会议消息):
+                case (int)cmdtransbuffer.创建预约会议消息:
                     // Only 状态 1 is handled; other replies are ignored.
-                    if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.状态)).ToString()).Value == (1.ToString()))
+                    if (AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.状态.ToString()).Value == "1")
                         this.mainForm.ReplyCreateMeeting(list);
                     break;
-                case (int)(cmdtransbuffer.多人选项消息):
+                case (int)cmdtransbuffer.多人选项消息:
                     // 状态 1 goes to DataFinish and 2 to CallIssuccess; any other state is dropped.
-                    if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.状态)).ToString()).Value == (1.ToString()))
+                    if (AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.状态.ToString()).Value == "1")
                         this.mainForm.DataFinish(list);
-                    else if (AnyChatTransBufferHelp.GetParamInfoByParams(list, ((AnyChatTransBufferHelp.ParamEnum)(AnyChatTransBufferHelp.ParamEnum.状态)).ToString()).Value == (2.ToString()))
+                    else if (AnyChatTransBufferHelp.GetParamInfoByParams(list, AnyChatTransBufferHelp.ParamEnum.状态.ToString()).Value == "2")
                         this.mainForm.CallIssuccess(list);
                     break;
             }

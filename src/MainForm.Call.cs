@@ -407,7 +407,7 @@ namespace galraLix
                     ParamInfo[] paramInfos = new ParamInfo[3];
                     paramInfos[0] = new ParamInfo(AnyChatTransBufferHelp.ParamEnum.sendFromId.ToString(), ParamStatic.m_userMode.ServicesId.ToString());
                     paramInfos[1] = new ParamInfo(AnyChatTransBufferHelp.ParamEnum.sendToId.ToString(), ParamStatic.nowSelectedUserMode.ServicesId.ToString());
-                    paramInfos[2] = new ParamInfo(AnyChatTransBufferHelp.ParamEnum.transStepNum.ToString(), 0.ToString());
+                    paramInfos[2] = new ParamInfo(AnyChatTransBufferHelp.ParamEnum.transStepNum.ToString(), "0");
                     AnyChatHelp.AnyChatSDKTranBuff(sendFromId, sendCommand, paramInfos);
                     web_main.Url = new Uri(System.Windows.Forms.Application.StartupPath + @"\web\" + "mainweb.htm");
                     nowwebstatus = 2;
@@ -675,7 +675,7 @@ namespace galraLix
             {
                 if (!strfontstyle.Contains(str))
                 {
-                    strfontstyle += str.ToString();
+                    strfontstyle += str;
                 }
                 else
                 {

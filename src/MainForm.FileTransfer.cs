@@ -300,7 +300,7 @@ namespace galraLix
                     {
                         FileInfo fileinfo = new System.IO.FileInfo(this.openFileDialog_tranFile.FileName);
                         TranFileInfo tranfile = new TranFileInfo();
-                        tranfile.Guid = guid.ToString();
+                        tranfile.Guid = guid;
                         tranfile.FileName = this.openFileDialog_tranFile.FileName;
                         tranfile.Name = fileinfo.Name;
                         // Convert.ToInt32 throws for files of 2 GB or more, and the catch below
@@ -319,12 +319,12 @@ namespace galraLix
 
                         this.web_main.Document.InvokeScript("divtranfilevisible", new object[] { true });
                         //向对方发送传输请求
-                        AnyChatHelp.AnyChatSDKTranBuff(tranfile.Tuserid, 8,
-                            new ParamInfo((weltaNexHelp.AnyChatTransBufferHelp.ParamEnum.UserID).ToString(), ParamStatic.m_userMode.ServicesId.ToString()),//自己任务Id
-                            new ParamInfo((weltaNexHelp.AnyChatTransBufferHelp.ParamEnum.UID).ToString(), ParamStatic.nowSelectedUserMode.ServicesId.ToString()),//目标任务Id
-                            new ParamInfo((weltaNexHelp.AnyChatTransBufferHelp.ParamEnum.Guid).ToString(), guid.ToString()),//guid
-                            new ParamInfo((weltaNexHelp.AnyChatTransBufferHelp.ParamEnum.Taskid).ToString(), fileinfo.Length.ToString()),//文件大小
-                            new ParamInfo((weltaNexHelp.AnyChatTransBufferHelp.ParamEnum.FileName).ToString(), fileinfo.Name.ToString()));//文件名称
+                        AnyChatHelp.AnyChatSDKTranBuff(tranfile.Tuserid, (int)cmdtransbuffer.发送文件消息,
+                            new ParamInfo(AnyChatTransBufferHelp.ParamEnum.UserID.ToString(), ParamStatic.m_userMode.ServicesId.ToString()),//自己任务Id
+                            new ParamInfo(AnyChatTransBufferHelp.ParamEnum.UID.ToString(), ParamStatic.nowSelectedUserMode.ServicesId.ToString()),//目标任务Id
+                            new ParamInfo(AnyChatTransBufferHelp.ParamEnum.Guid.ToString(), guid),//guid
+                            new ParamInfo(AnyChatTransBufferHelp.ParamEnum.Taskid.ToString(), fileinfo.Length.ToString()),//文件大小
+                            new ParamInfo(AnyChatTransBufferHelp.ParamEnum.FileName.ToString(), fileinfo.Name));//文件名称
 
                         // The icon is saved as <guid>.png in the temporary folder, which the page
                         // loads by that name; the folder is created on first use.
@@ -375,11 +375,11 @@ namespace galraLix
             {
                 // Any missing or non-numeric parameter throws here, so the offer is only logged
                 // and never added.
-                int sid = Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(os, (AnyChatTransBufferHelp.ParamEnum.UserID).ToString()).Value);
-                int tid = Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(os, (AnyChatTransBufferHelp.ParamEnum.UID).ToString()).Value);
-                string guid = Path.GetFileName(AnyChatTransBufferHelp.GetParamInfoByParams(os, (AnyChatTransBufferHelp.ParamEnum.Guid).ToString()).Value);
-                int size = Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(os, (AnyChatTransBufferHelp.ParamEnum.Taskid).ToString()).Value);
-                string name = AnyChatTransBufferHelp.GetParamInfoByParams(os, (AnyChatTransBufferHelp.ParamEnum.FileName).ToString()).Value;
+                int sid = Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(os, AnyChatTransBufferHelp.ParamEnum.UserID.ToString()).Value);
+                int tid = Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(os, AnyChatTransBufferHelp.ParamEnum.UID.ToString()).Value);
+                string guid = Path.GetFileName(AnyChatTransBufferHelp.GetParamInfoByParams(os, AnyChatTransBufferHelp.ParamEnum.Guid.ToString()).Value);
+                int size = Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(os, AnyChatTransBufferHelp.ParamEnum.Taskid.ToString()).Value);
+                string name = AnyChatTransBufferHelp.GetParamInfoByParams(os, AnyChatTransBufferHelp.ParamEnum.FileName.ToString()).Value;
 
                 TranFileInfo tranfile = new TranFileInfo();
                 tranfile.Guid = guid;
@@ -459,10 +459,10 @@ namespace galraLix
                     {
                         // Accepting sends type 1 with task id "0"; FileTransRet on the sender
                         // reads 0 as "start sending".
-                        AnyChatHelp.AnyChatSDKTranBuff(tf.Suserid, 9,
-                            new ParamInfo((weltaNexHelp.AnyChatTransBufferHelp.ParamEnum.Type).ToString(), 1.ToString()),
-                            new ParamInfo((weltaNexHelp.AnyChatTransBufferHelp.ParamEnum.Guid).ToString(), guid),
-                            new ParamInfo((weltaNexHelp.AnyChatTransBufferHelp.ParamEnum.Taskid).ToString(), "0"));
+                        AnyChatHelp.AnyChatSDKTranBuff(tf.Suserid, (int)cmdtransbuffer.文件传输进度反馈消息,
+                            new ParamInfo(AnyChatTransBufferHelp.ParamEnum.Type.ToString(), "1"),
+                            new ParamInfo(AnyChatTransBufferHelp.ParamEnum.Guid.ToString(), guid),
+                            new ParamInfo(AnyChatTransBufferHelp.ParamEnum.Taskid.ToString(), "0"));
 
                         tf.TranFileStatus = 3;
 
@@ -487,10 +487,10 @@ namespace galraLix
         {
             try
             {
-                string guid = AnyChatTransBufferHelp.GetParamInfoByParams(os, (AnyChatTransBufferHelp.ParamEnum.Guid).ToString()).Value;
+                string guid = AnyChatTransBufferHelp.GetParamInfoByParams(os, AnyChatTransBufferHelp.ParamEnum.Guid.ToString()).Value;
                 // The Taskid field carries a result code here: 0 is accepted, 100201 refused,
                 // 100202 cancelled.
-                int typevaluse = Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(os, (AnyChatTransBufferHelp.ParamEnum.Taskid).ToString()).Value);
+                int typevaluse = Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(os, AnyChatTransBufferHelp.ParamEnum.Taskid.ToString()).Value);
                 if (typevaluse == 0)
                 {
                     //传输文件
@@ -512,10 +512,10 @@ namespace galraLix
 
                                 // Type 2 tells the receiver the SDK task id, so FileTransStart can
                                 // match and track it.
-                                AnyChatHelp.AnyChatSDKTranBuff(tf.Tuserid, 9,
-                                new ParamInfo((weltaNexHelp.AnyChatTransBufferHelp.ParamEnum.Type).ToString(), 2.ToString()),
-                                new ParamInfo((weltaNexHelp.AnyChatTransBufferHelp.ParamEnum.Guid).ToString(), guid),
-                                new ParamInfo((weltaNexHelp.AnyChatTransBufferHelp.ParamEnum.Taskid).ToString(), taskid.ToString()));
+                                AnyChatHelp.AnyChatSDKTranBuff(tf.Tuserid, (int)cmdtransbuffer.文件传输进度反馈消息,
+                                new ParamInfo(AnyChatTransBufferHelp.ParamEnum.Type.ToString(), "2"),
+                                new ParamInfo(AnyChatTransBufferHelp.ParamEnum.Guid.ToString(), guid),
+                                new ParamInfo(AnyChatTransBufferHelp.ParamEnum.Taskid.ToString(), taskid.ToString()));
                             }
                             else
                             {
@@ -582,8 +582,8 @@ namespace galraLix
         {
             try
             {
-                string guid = AnyChatTransBufferHelp.GetParamInfoByParams(os, (AnyChatTransBufferHelp.ParamEnum.Guid).ToString()).Value;
-                int taskid = Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(os, (AnyChatTransBufferHelp.ParamEnum.Taskid).ToString()).Value);
+                string guid = AnyChatTransBufferHelp.GetParamInfoByParams(os, AnyChatTransBufferHelp.ParamEnum.Guid.ToString()).Value;
+                int taskid = Convert.ToInt32(AnyChatTransBufferHelp.GetParamInfoByParams(os, AnyChatTransBufferHelp.ParamEnum.Taskid.ToString()).Value);
                 foreach (TranFileInfo tf in ParamStatic.tranfiles)
                 {
                     if (tf.Guid == guid)
@@ -627,10 +627,10 @@ namespace galraLix
                             AnyChatCoreSDK.CancelTransTask(ParamStatic.tranfiles[i].Suserid, ParamStatic.tranfiles[i].Taskid);
                             // The notice goes to whichever party is not the local user, so either
                             // side can cancel.
-                            AnyChatHelp.AnyChatSDKTranBuff(ParamStatic.m_userMode.ServicesId == ParamStatic.tranfiles[i].Suserid ? ParamStatic.tranfiles[i].Tuserid : ParamStatic.tranfiles[i].Suserid, 9,
-                                new ParamInfo((weltaNexHelp.AnyChatTransBufferHelp.ParamEnum.Type).ToString(), 1.ToString()),
-                                new ParamInfo((weltaNexHelp.AnyChatTransBufferHelp.ParamEnum.Guid).ToString(), guid),
-                                new ParamInfo((weltaNexHelp.AnyChatTransBufferHelp.ParamEnum.Taskid).ToString(), 100202.ToString()));
+                            AnyChatHelp.AnyChatSDKTranBuff(ParamStatic.m_userMode.ServicesId == ParamStatic.tranfiles[i].Suserid ? ParamStatic.tranfiles[i].Tuserid : ParamStatic.tranfiles[i].Suserid, (int)cmdtransbuffer.文件传输进度反馈消息,
+                                new ParamInfo(AnyChatTransBufferHelp.ParamEnum.Type.ToString(), "1"),
+                                new ParamInfo(AnyChatTransBufferHelp.ParamEnum.Guid.ToString(), guid),
+                                new ParamInfo(AnyChatTransBufferHelp.ParamEnum.Taskid.ToString(), "100202"));
 
                             web_main.Document.InvokeScript("systemmessage", new string[]{
                                                                                     "您取消了\"" 
@@ -653,10 +653,10 @@ namespace galraLix
                         }
                         else
                         {
-                            AnyChatHelp.AnyChatSDKTranBuff(ParamStatic.tranfiles[i].Suserid, 9,
-                                new ParamInfo((weltaNexHelp.AnyChatTransBufferHelp.ParamEnum.Type).ToString(), 1.ToString()),
-                                new ParamInfo((weltaNexHelp.AnyChatTransBufferHelp.ParamEnum.Guid).ToString(), guid),
-                                new ParamInfo((weltaNexHelp.AnyChatTransBufferHelp.ParamEnum.Taskid).ToString(), 100201.ToString()));
+                            AnyChatHelp.AnyChatSDKTranBuff(ParamStatic.tranfiles[i].Suserid, (int)cmdtransbuffer.文件传输进度反馈消息,
+                                new ParamInfo(AnyChatTransBufferHelp.ParamEnum.Type.ToString(), "1"),
+                                new ParamInfo(AnyChatTransBufferHelp.ParamEnum.Guid.ToString(), guid),
+                                new ParamInfo(AnyChatTransBufferHelp.ParamEnum.Taskid.ToString(), "100201"));
 
                             this.web_main.Document.InvokeScript("systemmessage", new string[]{
                                                                                     "您拒绝了\"" 

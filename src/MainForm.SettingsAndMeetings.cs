@@ -138,13 +138,13 @@ namespace galraLix
         public void VideoParametersInit()
         {
             pan_advancedSetting.Height = 260;
-            nud_bitratectrl.Value = Convert.ToInt32(intBitratectrl);
-            nud_qualityctrl.Value = Convert.ToInt32(intQualityctrl);
-            nud_gopctrl.Value = Convert.ToInt32(intGopctrl);
-            nud_fpsctrl.Value = Convert.ToInt32(intFpsctrl);
-            nud_presetctrl.Value = Convert.ToInt32(intPresetctrl);
-            nud_widthctrl.Value = Convert.ToInt32(intWidthctrl);
-            nud_heightctrl.Value = Convert.ToInt32(intHeightctrl);
+            nud_bitratectrl.Value = intBitratectrl;
+            nud_qualityctrl.Value = intQualityctrl;
+            nud_gopctrl.Value = intGopctrl;
+            nud_fpsctrl.Value = intFpsctrl;
+            nud_presetctrl.Value = intPresetctrl;
+            nud_widthctrl.Value = intWidthctrl;
+            nud_heightctrl.Value = intHeightctrl;
             if (intVideoParamsNowstatus == 1)
             {
                 rb_videoParamsAverage.Checked = true;
