@@ -421,6 +421,14 @@ namespace galraLix
         }
 
         /// <summary>
+        /// 纯文本转为页面显示的HTML（转义与号和尖括号）
+        /// </summary>
+        private static string HtmlText(string text)
+        {
+            return text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
+        }
+
+        /// <summary>
         /// 发送文字消息
         /// </summary>
         /// <param name="msg"></param>
@@ -430,7 +438,7 @@ namespace galraLix
             {
                 if (msg != "")
                 {
-                    string msgstr = "<div style='font-family:" + strfontfamily + ";font-size:" + strfontsize + ";color:" + strfontcolor + ";" + GetFontStyleString() + "'>" + msg.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;") + "</div>";
+                    string msgstr = "<div style='font-family:" + strfontfamily + ";font-size:" + strfontsize + ";color:" + strfontcolor + ";" + GetFontStyleString() + "'>" + HtmlText(msg) + "</div>";
                     if (System.Text.Encoding.Default.GetBytes(msgstr).Length >= 1000)
                     {
                         web_main.Document.InvokeScript("systemmessage", new object[] { "发送消息内容超长，请分条发送。",  DateTime.Now.ToString("HH:mm:ss")});
@@ -515,7 +523,7 @@ namespace galraLix
                 thismeg.ShowTime = DateTime.Now.ToString("HH:mm:ss");
                 // 对方的消息只保留发送方的样式，正文按纯文本重新编码后再交给页面
                 Match div = Regex.Match(message, @"^<div style='([\w\s#:;.,%-]*)'>(.*)</div>$", RegexOptions.Singleline);
-                string text = (div.Success ? WebUtility.HtmlDecode(div.Groups[2].Value) : message).Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
+                string text = HtmlText(div.Success ? WebUtility.HtmlDecode(div.Groups[2].Value) : message);
                 thismeg.Message = "<div style='" + div.Groups[1].Value + "'>" + text + "</div>";
                 thismeg.IsShow = false;
                 thismeg.UserId = fromuserId;

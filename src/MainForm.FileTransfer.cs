@@ -331,21 +331,13 @@ namespace galraLix
                         if (System.IO.Directory.Exists(Application.StartupPath + @"\web\img\temporary"))
                         {
                             Shell32.SHFILEINFO sHFILEINFO = new Shell32.SHFILEINFO();
-                            using (Icon icon = IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO))
-                            using (Bitmap bitmap = icon.ToBitmap())
-                            {
-                                bitmap.Save(Path.Combine(Application.StartupPath, "web", "img", "temporary", tranfile.Guid + ".png"));
-                            }
+                            SaveFileIcon(tranfile, ref sHFILEINFO);
                         }
                         else
                         {
                             System.IO.Directory.CreateDirectory(Application.StartupPath + @"\web\img\temporary");
                             Shell32.SHFILEINFO sHFILEINFO = new Shell32.SHFILEINFO();
-                            using (Icon icon = IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO))
-                            using (Bitmap bitmap = icon.ToBitmap())
-                            {
-                                bitmap.Save(Path.Combine(Application.StartupPath, "web", "img", "temporary", tranfile.Guid + ".png"));
-                            }
+                            SaveFileIcon(tranfile, ref sHFILEINFO);
                         }
                         //添加文件到列表中
                         web_main.Document.InvokeScript("tranfileadditem", new string[] { tranfile.Aspect.ToString(), tranfile.Guid, tranfile.Guid + ".png", tranfile.Name, "2", this.BytsToStrSize(tranfile.Size) });
@@ -409,21 +401,13 @@ namespace galraLix
                 if (System.IO.Directory.Exists(Application.StartupPath + @"\web\img\temporary"))
                 {
                     Shell32.SHFILEINFO sHFILEINFO = new Shell32.SHFILEINFO();
-                    using (Icon icon = IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO))
-                    using (Bitmap bitmap = icon.ToBitmap())
-                    {
-                        bitmap.Save(Path.Combine(Application.StartupPath, "web", "img", "temporary", tranfile.Guid + ".png"));
-                    }
+                    SaveFileIcon(tranfile, ref sHFILEINFO);
                 }
                 else
                 {
                     System.IO.Directory.CreateDirectory(Application.StartupPath + @"\web\img\temporary");
                     Shell32.SHFILEINFO sHFILEINFO = new Shell32.SHFILEINFO();
-                    using (Icon icon = IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO))
-                    using (Bitmap bitmap = icon.ToBitmap())
-                    {
-                        bitmap.Save(Path.Combine(Application.StartupPath, "web", "img", "temporary", tranfile.Guid + ".png"));
-                    }
+                    SaveFileIcon(tranfile, ref sHFILEINFO);
                 }
 
                 if (this.isWebLoadEnd && this.nowwebstatus == 4)
@@ -764,6 +748,18 @@ namespace galraLix
             catch (Exception ex)
             {
                 log.SetHospitalCallCenterServer("timer_tranfile_Tick                    文件传输进度，错误：" + ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 文件图标保存为临时文件夹中的“guid.png”（页面按此名称读取）
+        /// </summary>
+        private static void SaveFileIcon(TranFileInfo tranfile, ref Shell32.SHFILEINFO sHFILEINFO)
+        {
+            using (Icon icon = IconReader.GetFileIcon(tranfile.Name, IconReader.IconSize.Large, true, ref sHFILEINFO))
+            using (Bitmap bitmap = icon.ToBitmap())
+            {
+                bitmap.Save(Path.Combine(Application.StartupPath, "web", "img", "temporary", tranfile.Guid + ".png"));
             }
         }
 
